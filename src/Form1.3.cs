@@ -9,43 +9,6 @@ namespace GMB编辑工具
     public partial class Form1 : Form
     {
 
-        //记录物件数
-        public static int SceneObjectsCount;
-        //cob的面数
-        public static int FacesCount;
-        //记录物件SenceObject的数据数组
-        private static SenceObject[] SceneObjectsArr;
-        //记录cobface数据的一个数组
-        private static cobFace[] cobfaceArr;
-
-        /// <summary>
-        /// 包围盒包裹的方块盒子,从0坐标开始的,
-        /// </summary>
-        private static BoxCob[,,] boxcob;
-        //记录cobface数据到cobfacetobox的一个数组
-        private static cobFaceToBox[] cobfacetobox;
-
-        //切割盒子的大小
-        public static float CutSize;
-
-
-
-        // 用到的包围盒的结构
-        private static Baoweihe baoweihe;
-        // 用到的包围盒的名称
-        private static string baoweiheName;
-
-        //文本框包围盒名称
-        private System.Windows.Forms.TextBox TBBaoweiName;
-        /// <summary>
-        /// 可多选模型处的选择器
-        /// </summary>
-        private System.Windows.Forms.CheckedListBox CLB;
-        /// <summary>
-        /// 实心或虚心的选择器
-        /// </summary>
-        private System.Windows.Forms.CheckBox CBInvert;
-
         /// <summary>
         /// 将物件cobface数据提取出来保存到cobfaceArr数组内
         /// </summary>

@@ -127,6 +127,8 @@ namespace GMB编辑工具
 		private System.Windows.Forms.ComboBox CBCutSize;
 		private System.Windows.Forms.Button BtnLoadCob;
 		private System.Windows.Forms.Button BtnLoadGmc;
+		private System.Windows.Forms.Button BtnCobWrite;
+		private System.Windows.Forms.Button BtnColorRead;
 		private System.Windows.Forms.Button BtnTwoSide;
 		private System.Windows.Forms.CheckBox CBFilter;
 		private System.Windows.Forms.CheckBox CBInvert;

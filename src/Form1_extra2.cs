@@ -349,8 +349,8 @@ namespace GMB编辑工具
 		{
 			int count = 0;
 			
-			// RealCobNum is read but not used below.
-			int RealCobNum = RealCobListNum;
+			//实体索引的数目 (下面未使用)
+			int RealCobNum = RealCobListNum.Count;
 			
 			// These are the same list objects, not copies.
 			List<int> BlendFogListNum2 = BlendFogListNum;
@@ -358,10 +358,10 @@ namespace GMB编辑工具
 			
 			// Returns false, doing nothing, when no custom names are configured. The fog and floor
 			// shader lists are then not applied either.
-			if(this.RealCobListName.Count < 1) return false;
+			if(RealCobListName.Count < 1) return false;
 
-			string[] RealCobListName2 = new string[this.RealCobListName.Count];
-			for(count=0;count<this.RealCobListName.Count;count++)
+			string[] RealCobListName2 = new string[RealCobListName.Count];
+			for(count=0;count<RealCobListName.Count;count++)
 			{
 				RealCobListName2[count] = RealCobListName[count];
 			}
@@ -722,7 +722,7 @@ namespace GMB编辑工具
             // These prefixes are compared after ToUpper, so matching ignores case. A match sets
             // white with alpha 0, and later ENS rules can overwrite it.
             string[] flag = new string[] { "wallair", "glass", "ensop", "hyaline", "empty" };
-            string pname = this.fileNameGMB.Substring(0, fileNameGMB.Length - 3) + "cfg";
+            string pname = fileNameGMB.Substring(0, fileNameGMB.Length - 3) + "cfg";
 
             int count;
             string str2 = "ENS";
@@ -739,27 +739,27 @@ namespace GMB编辑工具
                 for (int i = 0; i < CLB.Items.Count; i++)
                 {
                     str2 = "";
-                    str2 = this.SceneObjectsArr[i].name.ToUpper();
+                    str2 = SceneObjectsArr[i].name.ToUpper();
                     // The object whose whole name equals the container name becomes black with
                     // alpha 0. c4 stays 0 afterwards, but every later branch sets its own alpha.
                     if (string.Compare(str2, TBBaoweiName.Text.ToUpper()) == 0)
                     {
                         c4 = 0;
 
-                        for (k = 0; k < this.SceneObjectsArr[i].VerticesNum; k++)
+                        for (k = 0; k < SceneObjectsArr[i].VerticesNum; k++)
                         {
-                            this.SceneObjectsArr[i].VerticesArr[k].c1 = c1;
-                            this.SceneObjectsArr[i].VerticesArr[k].c2 = c2;
-                            this.SceneObjectsArr[i].VerticesArr[k].c3 = c3;
-                            this.SceneObjectsArr[i].VerticesArr[k].c4 = c4;
+                            SceneObjectsArr[i].VerticesArr[k].c1 = c1;
+                            SceneObjectsArr[i].VerticesArr[k].c2 = c2;
+                            SceneObjectsArr[i].VerticesArr[k].c3 = c3;
+                            SceneObjectsArr[i].VerticesArr[k].c4 = c4;
                         }
                     }
                     //指定贴图的部分自动设置; (特例加载)
                     for (count = 0; count < flag.Length; count++)
                     {
-                        if (this.SceneObjectsArr[i].name.Length >= flag[count].Length)
+                        if (SceneObjectsArr[i].name.Length >= flag[count].Length)
                         {
-                            str2 = this.SceneObjectsArr[i].name.Substring(0, flag[count].Length).ToUpper();
+                            str2 = SceneObjectsArr[i].name.Substring(0, flag[count].Length).ToUpper();
                             if (string.Compare(str2, flag[count].ToUpper()) == 0)
                             {
                                 c1 = 255;
@@ -767,28 +767,28 @@ namespace GMB编辑工具
                                 c3 = 255;
                                 c4 = 0;
 
-                                for (k = 0; k < this.SceneObjectsArr[i].VerticesNum; k++)
+                                for (k = 0; k < SceneObjectsArr[i].VerticesNum; k++)
                                 {
-                                    this.SceneObjectsArr[i].VerticesArr[k].c1 = c1;
-                                    this.SceneObjectsArr[i].VerticesArr[k].c2 = c2;
-                                    this.SceneObjectsArr[i].VerticesArr[k].c3 = c3;
-                                    this.SceneObjectsArr[i].VerticesArr[k].c4 = c4;
+                                    SceneObjectsArr[i].VerticesArr[k].c1 = c1;
+                                    SceneObjectsArr[i].VerticesArr[k].c2 = c2;
+                                    SceneObjectsArr[i].VerticesArr[k].c3 = c3;
+                                    SceneObjectsArr[i].VerticesArr[k].c4 = c4;
                                 }
                             }
                         }
                     }
 
                     //ens_op
-                    if (this.SceneObjectsArr[i].name.Length >= 5)
+                    if (SceneObjectsArr[i].name.Length >= 5)
                     {
                         leng = 3;
                         str2 = "";
-                        str2 = this.SceneObjectsArr[i].name.Substring(0, leng).ToUpper();
+                        str2 = SceneObjectsArr[i].name.Substring(0, leng).ToUpper();
                         if (string.Compare(str2, "ENS") == 0)
                         {
                             leng = 2;
                             string str1 = "";
-                            str1 = this.SceneObjectsArr[i].name.Substring(3, leng).ToUpper();
+                            str1 = SceneObjectsArr[i].name.Substring(3, leng).ToUpper();
 
                             switch (str1)
                             {
@@ -801,10 +801,10 @@ namespace GMB编辑工具
                                     k = 0;
                                     while (k < SceneObjectsArr[i].VerticesNum)
                                     {
-                                        this.SceneObjectsArr[i].VerticesArr[k].c1 = c1;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c2 = c2;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c3 = c3;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c4 = c4;
+                                        SceneObjectsArr[i].VerticesArr[k].c1 = c1;
+                                        SceneObjectsArr[i].VerticesArr[k].c2 = c2;
+                                        SceneObjectsArr[i].VerticesArr[k].c3 = c3;
+                                        SceneObjectsArr[i].VerticesArr[k].c4 = c4;
                                         k++;
 
                                     }
@@ -820,10 +820,10 @@ namespace GMB编辑工具
                                     k = 0;
                                     while (k < SceneObjectsArr[i].VerticesNum)
                                     {
-                                        this.SceneObjectsArr[i].VerticesArr[k].c1 = c1;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c2 = c2;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c3 = c3;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c4 = c4;
+                                        SceneObjectsArr[i].VerticesArr[k].c1 = c1;
+                                        SceneObjectsArr[i].VerticesArr[k].c2 = c2;
+                                        SceneObjectsArr[i].VerticesArr[k].c3 = c3;
+                                        SceneObjectsArr[i].VerticesArr[k].c4 = c4;
                                         k++;
 
                                     }
@@ -839,10 +839,10 @@ namespace GMB编辑工具
                                     k = 0;
                                     while (k < SceneObjectsArr[i].VerticesNum)
                                     {
-                                        this.SceneObjectsArr[i].VerticesArr[k].c1 = c1;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c2 = c2;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c3 = c3;
-                                        this.SceneObjectsArr[i].VerticesArr[k].c4 = c4;
+                                        SceneObjectsArr[i].VerticesArr[k].c1 = c1;
+                                        SceneObjectsArr[i].VerticesArr[k].c2 = c2;
+                                        SceneObjectsArr[i].VerticesArr[k].c3 = c3;
+                                        SceneObjectsArr[i].VerticesArr[k].c4 = c4;
                                         k++;
 
                                     }
@@ -937,24 +937,24 @@ namespace GMB编辑工具
 
                         }
 
-                        this.SceneObjectsArr[i].VerticesArr[j].c1 = c1;
-                        this.SceneObjectsArr[i].VerticesArr[j].c2 = c2;
-                        this.SceneObjectsArr[i].VerticesArr[j].c3 = c3;
-                        this.SceneObjectsArr[i].VerticesArr[j].c4 = c4;
+                        SceneObjectsArr[i].VerticesArr[j].c1 = c1;
+                        SceneObjectsArr[i].VerticesArr[j].c2 = c2;
+                        SceneObjectsArr[i].VerticesArr[j].c3 = c3;
+                        SceneObjectsArr[i].VerticesArr[j].c4 = c4;
 
                     }
 
                     //对物体实现不透明处理
                     //ENS_OP处理
-                    if (this.SceneObjectsArr[i].name.Length >= 5)
+                    if (SceneObjectsArr[i].name.Length >= 5)
                     {
                         string str1 = "";
-                        str1 = this.SceneObjectsArr[i].name.Substring(0, 5).ToUpper();
+                        str1 = SceneObjectsArr[i].name.Substring(0, 5).ToUpper();
                         if (string.Compare(str1, "ENSOP") == 0)
                         {
                             for (int j = 0; j < SceneObjectsArr[i].VerticesNum; j++)
                             {
-                                this.SceneObjectsArr[i].VerticesArr[j].c4 = 0;
+                                SceneObjectsArr[i].VerticesArr[j].c4 = 0;
                             }
                         }
                     }
