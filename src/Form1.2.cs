@@ -546,13 +546,14 @@ namespace GMB编辑工具
 
         /// <summary>
         /// Returns true only when the first four bytes, read as a little-endian Int32, equal
-        /// gmbHead1. A file shorter than four bytes makes ReadInt32 throw.
+        /// gmbHead1, the "GMDL" of the "GMDL V1.00" header that WriteGMB writes. A file shorter
+        /// than four bytes makes ReadInt32 throw.
         /// </summary>
         public bool IsGmbMod(string pathtemp)
         {
             int pos = 0;
             //接收头
-            int gmbHead1 = 0x4C424D47;
+            int gmbHead1 = 0x4C444D47;
             FileStream fs = new FileStream(pathtemp, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(fs);            
             br.BaseStream.Position = pos;//最好是用long型，读取文件大的时

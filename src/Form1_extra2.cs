@@ -408,9 +408,8 @@ namespace GMB编辑工具
 
 		/// <summary>
 		/// Sets each object's centre to the midpoint of its vertex bounding box. Max and min start
-		/// at 0, not at the first vertex, so the box always includes the origin. For example, x
-		/// values 10..30 give a centre of 15, not 20. An object with no vertices gets centre
-		/// (0,0,0).
+		/// from the first vertex, so x values 10..30 give a centre of 20. An object with no
+		/// vertices gets centre (0,0,0).
 		/// </summary>
 		public bool GetModelAxiePosition()
 		{
@@ -427,6 +426,9 @@ namespace GMB编辑工具
 				//传入顶点采集临界坐标
 				if(SceneObjectsArr[count].VerticesNum > 0)
 				{
+					maxx1 = minx1 = SceneObjectsArr[count].VerticesArr[0].x;
+					maxy1 = miny1 = SceneObjectsArr[count].VerticesArr[0].y;
+					maxz1 = minz1 = SceneObjectsArr[count].VerticesArr[0].z;
 					for(int j=0; j<SceneObjectsArr[count].VerticesNum; j++)		//物体对应的顶点数量
 					{
 						maxx1 = SceneObjectsArr[count].VerticesArr[j].x > maxx1 ? SceneObjectsArr[count].VerticesArr[j].x : maxx1;

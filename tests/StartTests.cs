@@ -10,13 +10,11 @@ namespace GMB编辑工具.Tests
         [Fact]
         public void 窗口载入后的初始状态()
         {
-            using (var f = new Form1())
+            using (var w = new 窗口())
             {
-                f.Show();
-                Application.DoEvents();
-                Assert.Equal(0, ((ComboBox)f.Controls.Find("CBCutSize", true)[0]).SelectedIndex);
-                Assert.True(((CheckBox)f.Controls.Find("CBFilter", true)[0]).Checked);
-                Assert.False(f.Controls.Find("BtnWriteFile", true)[0].Enabled);
+                Assert.Equal(0, w.控件<ComboBox>("CBCutSize").SelectedIndex);
+                Assert.True(w.控件<CheckBox>("CBFilter").Checked);
+                Assert.False(w.控件<Button>("BtnWriteFile").Enabled);
             }
         }
     }
