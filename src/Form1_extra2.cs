@@ -506,8 +506,8 @@ namespace GMB编辑工具
 			}
 			
 			string pstfile;
-			// Sidecar pst, cfg and des names come from fileNameGMB, not from the GMC just picked,
-			// so a GMB must already be loaded.
+			//GMC的pst cfg des和生成的文件都在GMC旁边同名,对应的GMB就是转换出来的模型
+			fileNameGMB = fileNameGMC.Substring(0, fileNameGMC.Length-3) + "gmb";
 			pstfile = fileNameGMB.Substring(0, fileNameGMB.Length-3);
 			pstfile += "pst";
 			if(!File.Exists(pstfile))
@@ -543,9 +543,8 @@ namespace GMB编辑工具
             }
             else
             {
-                // This checks the size of the cfg file, not the des file. If the cfg is under 50
-                // bytes, the des is regenerated even though it exists.
-                FileInfo finfo = new FileInfo(fileConfig);
+                // A .des file shorter than 50 bytes is regenerated before it is read.
+                FileInfo finfo = new FileInfo(fileNameDES);
                 if (finfo.Length < 50)
                 {
                     CreateDes(fileNameDES);
