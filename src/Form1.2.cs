@@ -617,8 +617,7 @@ namespace GMB编辑工具
         }
 
         /// <summary>
-        /// Stores the edits for the shader that is currently selected. TexturesNames is indexed by
-        /// the shader's list position here.
+        /// Stores the edits for the shader that is currently selected and names its texture.
         /// </summary>
         private void BtnChangeData_Click(object sender, EventArgs e)
         {
@@ -630,7 +629,7 @@ namespace GMB编辑工具
             }
             //提示窗文件的编辑...
             str = str + " " + checkedlistBoxShader.SelectedIndex.ToString();
-            TextBoxRead3.Text = "\r\n" + TexturesNames[i] + "->已经录入";
+            TextBoxRead3.Text = "\r\n" + TexturesNames[ShadersArr[i].TextureArg0] + "->已经录入";
         }
         
         /// <summary>
@@ -917,7 +916,7 @@ namespace GMB编辑工具
             TextBoxRead3.Text = "";
             str = "";
             CheckState isChecked;
-            for (int i = 0; i < checkedlistBoxTextures.Items.Count; ++i)
+            for (int i = 0; i < checkedlistBoxShader.Items.Count; ++i)
             {
                 isChecked = checkedlistBoxShader.GetItemCheckState(i);
                 if (isChecked == CheckState.Checked)
