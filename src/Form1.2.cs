@@ -35,6 +35,10 @@ namespace GMB编辑工具
                 reader.Close();
                 return false;
             }
+            //清空上一张地图的配置数据
+            effectListName.Clear(); visibleListName.Clear(); billboardListName.Clear(); ObjectTypeListName.Clear(); animationListName.Clear(); RealCobListName.Clear(); RealCobListNum.Clear();
+            BlendFogListNum.Clear(); BlendFloorListNum.Clear(); BlendShadowListNum.Clear(); BlendFogListNames.Clear(); BlendFloorListNames.Clear(); BlendShadowListNames.Clear();
+            BlendFogListTexData.Clear(); BlendFloorListTexData.Clear(); BlendShadowListTexData.Clear();
 
             string[] newstr;
             do//读取effect属性

@@ -721,10 +721,9 @@ namespace GMB编辑工具
 				{
 					//检查判断数据
 					if(SceneObjectsArr[j].FacesNum<1)continue;
-					// Objects with no faces, or whose first face uses shader 0 or a negative
-					// index, are skipped, so shader 0 never receives a preset here. Only the first
-					// face's shader is checked.
-					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<1)continue;
+					// Objects with no faces, or whose first face has a negative shader index, are
+					// skipped. Only the first face's shader is checked.
+					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
 					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
 					if(summ2 ==net)
@@ -760,7 +759,7 @@ namespace GMB编辑工具
 				{
 					//检查判断数据
 					if(SceneObjectsArr[j].FacesNum<1)continue;
-					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<1)continue;
+					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
 					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
 					if(summ2 ==net)
@@ -794,7 +793,7 @@ namespace GMB编辑工具
 				{
 					//检查判断数据
 					if(SceneObjectsArr[j].FacesNum<1)continue;
-					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<1)continue;
+					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
 					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
 					if(summ2 ==net)
