@@ -958,11 +958,10 @@ namespace GMB编辑工具
 				// 16 cells in z prints as "10".
 				textWriter.Write("2.包围盒XYZ分割数目和乘积<int*4>:" + baoweihe.xnum + " " + baoweihe.ynum + " " + baoweihe.znum.ToString("X") + " " + (baoweihe.xnum * baoweihe.ynum * baoweihe.znum));
 				textWriter.WriteLine();
-				// The step line prints CutSize three times, not the xlen, ylen and zlen read from
-				// the file.
-				textWriter.Write("3.切割步距 " + CutSize + " <float*3>:");
+				// The step line prints the xlen, ylen and zlen steps read from the file.
+				textWriter.Write("3.切割步距 " + baoweihe.xlen + " <float*3>:");
 				TextWriter textWriter2 = textWriter;
-				textWriter2.WriteLine(CutSize + " " + CutSize + " " + CutSize);
+				textWriter2.WriteLine(baoweihe.xlen + " " + baoweihe.ylen + " " + baoweihe.zlen);
 				textWriter.Write("4.包围盒起点坐标(XYZ): ");
 				TextWriter textWriter3 = textWriter;
 				textWriter3.WriteLine(baoweihe.beginx + " " + baoweihe.beginy + " " + baoweihe.beginz);
