@@ -900,6 +900,7 @@ namespace GMB编辑工具
                 //顶点颜色运算循环
                 for (int i = 0; i < CLB.Items.Count; i++)
                 {
+                    if (CLB.GetItemCheckState(i) != CheckState.Checked) continue;
                     m = 1;
                     TK = max;
 

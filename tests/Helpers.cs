@@ -158,9 +158,10 @@ namespace GMB编辑工具.Tests
             控件<Button>(name).PerformClick();
         }
 
+        /// <summary>像点击一样改 CheckState (Mono 设 Checked 不发 CheckStateChanged)。</summary>
         public void 勾选(string name, bool on = true)
         {
-            控件<CheckBox>(name).Checked = on;
+            控件<CheckBox>(name).CheckState = on ? CheckState.Checked : CheckState.Unchecked;
         }
 
         public CheckedListBox 模型列表 { get { return 控件<CheckedListBox>("CLB"); } }
