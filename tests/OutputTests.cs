@@ -109,7 +109,7 @@ namespace GMB编辑工具.Tests
                 w.点击("BtnAll");
                 Assert.Equal(4, w.模型列表.CheckedIndices.Count);
                 w.点击("BtnAll");
-                Assert.Equal(0, w.模型列表.CheckedIndices.Count);
+                Assert.Empty(w.模型列表.CheckedIndices);
 
                 // 反选: 勾选的模型变虚, 没勾选的 real_s 成为实体
                 foreach (int i in new[] { 0, 2, 3 }) w.模型列表.SetItemChecked(i, true);
