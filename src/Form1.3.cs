@@ -202,9 +202,8 @@ namespace GMB编辑工具
             cobWriterTxt.WriteLine("COB详细信息");
             cobWriterTxt.Write("1.文件头: " + "COL V1.0 <byte*10>");
             cobWriterTxt.WriteLine();
-            // znum is printed in hex while xnum and ynum are decimal. Cell counts and face indices
-            // below are also hex.
-            cobWriterTxt.Write("2.包围盒XYZ分割数目和乘积<int*4>:" + baoweihe.xnum + " " + baoweihe.ynum + " " + baoweihe.znum.ToString("X") + " " + (baoweihe.xnum * baoweihe.ynum * baoweihe.znum));
+            // The counts are decimal; cell counts and face indices below are hex.
+            cobWriterTxt.Write("2.包围盒XYZ分割数目和乘积<int*4>:" + baoweihe.xnum + " " + baoweihe.ynum + " " + baoweihe.znum + " " + (baoweihe.xnum * baoweihe.ynum * baoweihe.znum));
             cobWriterTxt.WriteLine();
             cobWriterTxt.Write("3.切割步距 " + CutSize + " <float*3>:");
             cobWriterTxt.WriteLine(CutSize + " " + CutSize + " " + CutSize);
@@ -485,7 +484,7 @@ namespace GMB编辑工具
                     }
                     // A zero remainder means a corner sits exactly on a grid plane, where the face
                     // also borders the cell before that plane.
-                    if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize == 0 || (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize == 0 || (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize == 0 || (cobfacetobox[all].point8.x - baoweihe.beginx) % CutSize == 0 || (cobfacetobox[all].point8.x - baoweihe.beginx) % CutSize == 0 || (cobfacetobox[all].point8.x - baoweihe.beginx) % CutSize == 0)
+                    if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize == 0 || (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize == 0 || (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize == 0 || (cobfacetobox[all].point8.x - baoweihe.beginx) % CutSize == 0 || (cobfacetobox[all].point8.y - baoweihe.beginy) % CutSize == 0 || (cobfacetobox[all].point8.z - baoweihe.beginz) % CutSize == 0)
                     {
                         // When the min corner sits on an x plane only, the face is also added to
                         // the column at i-1, so both cells that share that wall see it. The i-1 >=
@@ -522,7 +521,7 @@ namespace GMB编辑工具
                         }
                         // This is the same rule for a y plane: the face is added to the range and
                         // to row j-1 when it exists.
-                        if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize != 0 && (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize == 0 && (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize != 0)  // y，xz实轴中间
+                        else if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize != 0 && (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize == 0 && (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize != 0)  // y，xz实轴中间
                         {
                             for (int f = k; f <= viak; f++)
                             {
@@ -553,7 +552,7 @@ namespace GMB编辑工具
                         }
                         // This is the same rule for a z plane: the face is added to the range and
                         // to layer k-1 when it exists.
-                        if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize != 0 && (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize != 0 && (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize == 0)  // z，xy实轴中间
+                        else if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize != 0 && (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize != 0 && (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize == 0)  // z，xy实轴中间
                         {
                             for (int d = k; d <= viak; d++)
                             {
@@ -586,7 +585,7 @@ namespace GMB编辑工具
                         // When the min corner sits on both an x and a y plane, the face is added
                         // to the i-1 column, the j-1 row and the diagonal (j-1, i-1) cells as
                         // well, so all four cells around that edge see it.
-                        if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize == 0 && (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize == 0 && (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize != 0)      // x，y轴执行
+                        else if ((cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize == 0 && (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize == 0 && (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize != 0)      // x，y轴执行
                         {
                             for (int f = k; f <= viak; f++)
                             {
@@ -638,6 +637,27 @@ namespace GMB编辑工具
                                 }
                             }
                         }
+                        else
+                        {
+                            // 其余情况(首点在 x、z 或 y、z 或三个轴面上, 或只有末点在轴面上):
+                            // 首点落在哪个轴面上, 那个轴就向前多取一格, 与上面各种情况相同。
+                            int i0 = (cobfacetobox[all].point1.x - baoweihe.beginx) % CutSize == 0 && i > 0 ? i - 1 : i;
+                            int j0 = (cobfacetobox[all].point1.y - baoweihe.beginy) % CutSize == 0 && j > 0 ? j - 1 : j;
+                            int k0 = (cobfacetobox[all].point1.z - baoweihe.beginz) % CutSize == 0 && k > 0 ? k - 1 : k;
+                            for (int f = k0; f <= viak; f++)
+                            {
+                                for (int e = j0; e <= viaj; e++)
+                                {
+                                    for (int d = i0; d <= via; d++)
+                                    {
+                                        if (cobfaceArr[all].isreal)
+                                        {
+                                            boxcob[f, e, d].NumberArr.Add(cobfaceArr[all].Number);
+                                        }
+                                    }
+                                }
+                            }
+                        }
                     }
                     else
                     {
@@ -663,7 +683,10 @@ namespace GMB编辑工具
                 }// 需要首点在包围盒后
                 else if (cobfacetobox[all].point8.x == baoweihe.beginx && cobfacetobox[all].point8.y == baoweihe.beginy && cobfacetobox[all].point8.z == baoweihe.beginz)//三个轴按首点在包围盒上执行内容
                 {
-                    boxcob[0, 0, 0].NumberArr.Add(cobfaceArr[all].Number);
+                    if (cobfaceArr[all].isreal)
+                    {
+                        boxcob[0, 0, 0].NumberArr.Add(cobfaceArr[all].Number);
+                    }
                 }
             }
             return true;

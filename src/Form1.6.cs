@@ -954,9 +954,7 @@ namespace GMB编辑工具
 				textWriter.WriteLine("COB详细信息");
 				textWriter.Write("1.文件头: COL V1.0 <byte*10>");
 				textWriter.WriteLine();
-				// znum is written in hex while xnum and ynum are written in decimal. For example,
-				// 16 cells in z prints as "10".
-				textWriter.Write("2.包围盒XYZ分割数目和乘积<int*4>:" + baoweihe.xnum + " " + baoweihe.ynum + " " + baoweihe.znum.ToString("X") + " " + (baoweihe.xnum * baoweihe.ynum * baoweihe.znum));
+				textWriter.Write("2.包围盒XYZ分割数目和乘积<int*4>:" + baoweihe.xnum + " " + baoweihe.ynum + " " + baoweihe.znum + " " + (baoweihe.xnum * baoweihe.ynum * baoweihe.znum));
 				textWriter.WriteLine();
 				// The step line prints the xlen, ylen and zlen steps read from the file.
 				textWriter.Write("3.切割步距 " + baoweihe.xlen + " <float*3>:");

@@ -616,6 +616,7 @@ namespace GMB编辑工具
 			baoweihe.ynum = (int)(baoweihe.ylen /CutSize)+1;
 			baoweihe.znum = (int)(baoweihe.zlen /CutSize)+1;
 			
+			boundingIndex = baoweihe.Number;
 			return boundingIndex;
 		}
 

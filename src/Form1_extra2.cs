@@ -48,6 +48,10 @@ namespace GMB编辑工具
 				if(NumX2<0) NumX2=0;
 				if(NumY2<0) NumY2=0;
 				if(NumZ2<0) NumZ2=0;
+				// 末格不超过网格的最后一格, 否则下面把计数器压回 num 后循环永远结束不了
+				if(NumX2>baoweihe.xnum) NumX2=baoweihe.xnum;
+				if(NumY2>baoweihe.ynum) NumY2=baoweihe.ynum;
+				if(NumZ2>baoweihe.znum) NumZ2=baoweihe.znum;
 				
 				for(int k=(int)NumZ1;k<NumZ2+1;k++)
 				{
@@ -86,10 +90,9 @@ namespace GMB编辑工具
 									boxcob[k1,l,m].NumberArr.Add( cobfaceArr[i].Number );
 								}
 								
-								// These clamps rewrite the loop counters themselves. Once m is
-								// clamped down to xnum, the next m++ runs past NumX2 and ends the
-								// loop early, so the inner cell range is capped at xnum, ynum and
-								// znum inclusive.
+								// These clamps rewrite the loop counters themselves. The end cells
+								// are already capped at xnum, ynum and znum above, so the upper
+								// clamps change nothing.
 								m = (m<0) ? 0 : m;
 								l = (l<0) ? 0 : l;
 								k = (k<0) ? 0 : k;

@@ -79,6 +79,24 @@ namespace GMB编辑工具.Tests
         }
 
         [Fact]
+        public void 生成文件_首点在x和z格面上的面也记入前面的格()
+        {
+            string dir = 模型.新目录(), gmb = Path.Combine(dir, "map.gmb");
+            模型.写GMB(gmb, new[] { "a.tga" }, new[] { 0 }, 物体.盒子("box", 0, 400), 物体.盒子("s", 100, 150, 130, 170, 100, 150));
+            using (var w = new 窗口())
+            {
+                w.载入(gmb);
+                w.模型列表.SetItemChecked(1, true);
+                w.勾选("CBCOT");
+                w.点击("BtnWriteFile");
+            }
+            Assert.Equal(new[] {
+                "0.1.0->〖8〗 〔 C D 10 11 12 13 14 15 〕", "0.1.1->〖A〗 〔 C D 10 11 12 13 14 15 16 17 〕",
+                "1.1.0->〖A〗 〔 C D E F 10 11 12 13 14 15 〕", "1.1.1->〖C〗 〔 C D E F 10 11 12 13 14 15 16 17 〕" },
+                有面的格(Path.Combine(dir, "map.cot")));
+        }
+
+        [Fact]
         public void 生成文件_没有勾选实体时不写COB()
         {
             string dir = 模型.新目录();
