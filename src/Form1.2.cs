@@ -40,6 +40,9 @@ namespace GMB编辑工具
             BlendFogListNum.Clear(); BlendFloorListNum.Clear(); BlendShadowListNum.Clear(); BlendFogListNames.Clear(); BlendFloorListNames.Clear(); BlendShadowListNames.Clear();
             BlendFogListTexData.Clear(); BlendFloorListTexData.Clear(); BlendShadowListTexData.Clear();
 
+            // 缺少某个段标记时会读到文件尾, ReadLine 返回 null: 此时返回 false, 出错时也关闭文件
+            try
+            {
             string[] newstr;
             do//读取effect属性
             {
@@ -358,6 +361,15 @@ namespace GMB编辑工具
             } while (newstr[0] != "#End");
             reader.Close();
             return true;
+            }
+            catch (NullReferenceException)
+            {
+                return false;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 
 namespace GMB编辑工具
 {
@@ -712,9 +713,9 @@ namespace GMB编辑工具
 			int summ2, net,nets;
 			string[] str44=null;
 
-			// Each listed shader number is matched against the shader of each object's first face,
-			// and then reused as the index into TexturesNames. Shader and texture lists must line
-			// up by index, or the wrong name is looked up or the index runs past the list.
+			// Each listed number is a texture index (ReadConfig takes it from TexturesNames). It is
+			// matched against the texture of the shader of each object's first face; that shader
+			// gets the preset, and the texture's name is looked up in the section's names.
 			for(int i=0;i<BlendFogListNum.Count;i++)
 			{
 				summ2 = BlendFogListNum[i];
@@ -727,10 +728,10 @@ namespace GMB编辑工具
 					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
 					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
-					if(summ2 ==net)
+					if(summ2 ==ShadersArr[net].TextureArg0)
 					{
 						//总数索引确认 TexturesNames
-						SetShaderFog(summ2);
+						SetShaderFog(net);
 						nets = BlendFogListNum[i];
 						string shortStr = TexturesNames[nets];
 						// Drops the last four characters as the extension, e.g. "fog.tga" becomes
@@ -745,8 +746,8 @@ namespace GMB编辑工具
 								//取出对应索引
 								str44 = BlendFogListTexData[k].Trim().Split('^');
 								DesSceneObjectsArr[j].TexSwitch=1;
-								DesSceneObjectsArr[j].TexX = float.Parse(str44[0]);
-								DesSceneObjectsArr[j].TexY = float.Parse(str44[1]);
+								DesSceneObjectsArr[j].TexX = float.Parse(str44[0], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexY = float.Parse(str44[1], CultureInfo.InvariantCulture);
 							}
 						}
 					}
@@ -763,10 +764,10 @@ namespace GMB编辑工具
 					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
 					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
-					if(summ2 ==net)
+					if(summ2 ==ShadersArr[net].TextureArg0)
 					{
 						//总数索引确认 TexturesNames
-						SetShaderFloor(summ2);
+						SetShaderFloor(net);
 						nets = BlendFloorListNum[i];
 						string shortStr = TexturesNames[nets];
 						shortStr = shortStr.Substring(0,shortStr.Length-4);
@@ -778,8 +779,8 @@ namespace GMB编辑工具
 								//取出对应索引
 								str44 = BlendFloorListTexData[k].Trim().Split('^');
 								DesSceneObjectsArr[j].TexSwitch=1;
-								DesSceneObjectsArr[j].TexX = float.Parse(str44[0]);
-								DesSceneObjectsArr[j].TexY = float.Parse(str44[1]);
+								DesSceneObjectsArr[j].TexX = float.Parse(str44[0], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexY = float.Parse(str44[1], CultureInfo.InvariantCulture);
 							}
 						}
 					}
@@ -797,10 +798,10 @@ namespace GMB编辑工具
 					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
 					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
-					if(summ2 ==net)
+					if(summ2 ==ShadersArr[net].TextureArg0)
 					{
 						//总数索引确认 TexturesNames
-						SetShaderShadow(summ2);
+						SetShaderShadow(net);
 						nets = BlendShadowListNum[i];
 						string shortStr = TexturesNames[nets];
 						shortStr = shortStr.Substring(0,shortStr.Length-4);
@@ -812,8 +813,8 @@ namespace GMB编辑工具
 								//取出对应索引
 								str44 = BlendShadowListTexData[k].Trim().Split('^');
 								DesSceneObjectsArr[j].TexSwitch=1;
-								DesSceneObjectsArr[j].TexX = float.Parse(str44[0]);
-								DesSceneObjectsArr[j].TexY = float.Parse(str44[1]);
+								DesSceneObjectsArr[j].TexX = float.Parse(str44[0], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexY = float.Parse(str44[1], CultureInfo.InvariantCulture);
 							}
 						}
 					}

@@ -396,12 +396,20 @@ namespace GMB编辑工具
 			
 			for(count=0;count<BlendFogListNum2.Count;count++)
 			{
-				SetShaderFog(BlendFogListNum2[count]);
+				//列表里是贴图号: 设置用这张贴图的材质
+				for(count2=0;count2<ShaderCount;count2++)
+				{
+					if(ShadersArr[count2].TextureArg0 == BlendFogListNum2[count]) SetShaderFog(count2);
+				}
 			}
 			
 			for(count=0;count<BlendFloorListNum2.Count;count++)
 			{
-				SetShaderFloor(BlendFloorListNum2[count]);
+				//列表里是贴图号: 设置用这张贴图的材质
+				for(count2=0;count2<ShaderCount;count2++)
+				{
+					if(ShadersArr[count2].TextureArg0 == BlendFloorListNum2[count]) SetShaderFloor(count2);
+				}
 			}
 			
 			return true;

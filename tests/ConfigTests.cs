@@ -47,6 +47,36 @@ namespace GMB编辑工具.Tests
         }
 
         [Fact]
+        public void 配置文件_按材质的贴图设置_缺少段标记时重建()
+        {
+            // 不过滤贴图: 材质 0 用 fog1 (贴图 1), 材质 1 用 wall (贴图 0)
+            string dir = 模型.新目录(), gmb = Path.Combine(dir, "map.gmb"), des = Path.Combine(dir, "map.des");
+            模型.写GMB(gmb, new[] { "wall.tga", "fog1.tga" }, new[] { 1, 0 },
+                物体.盒子("box", 0, 400, 1), 物体.盒子("fogplane", 10, 20, 0), 物体.盒子("stone", 30, 40, 1));
+            using (var w = new 窗口())
+            {
+                w.勾选("CBFilter", false);
+                w.载入(gmb);
+                w.勾选("CBConfig");
+                string gmc = w.只写GMC();
+                Assert.Equal("Texture 1 ALPHACHANNEL", 模型.材质块(gmc, 0)[0]);
+                Assert.Equal("Texture 0 NORMAL", 模型.材质块(gmc, 1)[0]);
+                Assert.Contains("TextureAnimation: 1.000000 0.120000 0.000000", 模型.描述块(des, "fogplane"));
+                Assert.Contains("TextureAnimation: 0.000000 0.000000 0.000000", 模型.描述块(des, "stone"));
+            }
+
+            string cfg = Path.Combine(dir, "map.cfg");
+            File.WriteAllLines(cfg, File.ReadAllLines(cfg).Where(l => !l.Contains("[阴影效果]")));
+            using (var w = new 窗口())
+            {
+                w.载入(gmb);
+                w.勾选("CBConfig");
+                Assert.Contains("配置数据成功读取!", w.输出);
+                Assert.Contains(File.ReadAllLines(cfg), l => l.Contains("[阴影效果]"));
+            }
+        }
+
+        [Fact]
         public void 自动设置_按名字前缀设实体_颜色和雾化材质()
         {
             string gmb = Path.Combine(模型.新目录(), "map.gmb");
