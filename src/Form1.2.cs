@@ -789,6 +789,7 @@ namespace GMB编辑工具
         {
             // Selects the last shader whose bound texture has the double-clicked name. Shaders
             // with a negative TextureArg0 have no texture and are skipped.
+            if (checkedlistBoxTextures.SelectedIndex < 0) return;//没有选中的贴图
             String textureName = TexturesNames[checkedlistBoxTextures.SelectedIndex];
             for (int i = 0; i < checkedlistBoxShader.Items.Count; ++i)
             {
@@ -870,6 +871,7 @@ namespace GMB编辑工具
 
         private void checkedlistBoxTextures_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            if (checkedlistBoxTextures.SelectedIndex < 0) return;//没有选中的贴图
             String textureName = TexturesNames[checkedlistBoxTextures.SelectedIndex];
             for (int i = 0; i < checkedlistBoxShader.Items.Count; ++i)
             {
@@ -945,22 +947,27 @@ namespace GMB编辑工具
         }
 
         /// <summary>
-        /// When the texture selection is cleared, the selected shader is unchecked. SelectedIndex
-        /// must not be -1 at that point, or SetItemChecked throws.
+        /// When the texture selection is cleared, the selected shader is unchecked; otherwise a
+        /// checked selected shader stays checked. Nothing is done while no shader is selected.
         /// </summary>
         private void checkedlistBoxTextures_SelectedIndexChanged(object sender, EventArgs e)
         {
             int checkNum = checkedlistBoxTextures.SelectedIndex;
+            int shaderNum = checkedlistBoxShader.SelectedIndex;//贴图号不是材质号, 用选中的材质
+            if (-1 == shaderNum)
+            {
+                return;
+            }
             if (-1 == checkNum)
             {
                 checkedlistBoxShader.SetItemChecked(checkedlistBoxShader.SelectedIndex, false);
             }
             else
             {
-                CheckState isChecked = checkedlistBoxShader.GetItemCheckState(checkNum);
+                CheckState isChecked = checkedlistBoxShader.GetItemCheckState(shaderNum);
                 if (isChecked == CheckState.Checked)
                 {
-                    checkedlistBoxShader.SetItemChecked(checkNum, true);
+                    checkedlistBoxShader.SetItemChecked(shaderNum, true);
                 }
             }            
         }

@@ -100,9 +100,8 @@ namespace GMB编辑工具
                 {
                     if (string.Compare(TexturesNames[i], TexturesNamesNew[j]) == 0)
                     {
-                        // The old number comes from the shader's texture argument, while the new
-                        // one comes from the texture slot.
-                        dataNum[i].oldnum = ShadersArr[i].TextureArg0;
+                        // Both numbers are texture slots: the old slot and its place in the new list.
+                        dataNum[i].oldnum = i;
                         dataNum[i].newnum = j;
                         break;
                     }
@@ -114,15 +113,16 @@ namespace GMB编辑工具
                 for (j = 0; j < SceneObjectsArr[i].FacesNum; j++)
                 {
                     int m = SceneObjectsArr[i].FacesArr[j].shaderIndex;
-                    // Indices outside the old shader range become -1 rather than pointing at a
-                    // shader that no longer exists.
-                    if (m < 0 || m >= ShaderCount)
+                    // A face moves to the new shader of its old shader's texture. Indices outside
+                    // the old shader range, and shaders without a texture, become -1 rather than
+                    // pointing at a shader that no longer exists.
+                    if (m < 0 || m >= ShaderCount || ShadersArr[m].TextureArg0 < 0 || ShadersArr[m].TextureArg0 >= dataNum.Length)
                         SceneObjectsArr[i].FacesArr[j].shaderIndex = -1;
-                    else if (m < dataNum.Length && dataNum[m].oldnum != dataNum[m].newnum)
-                        SceneObjectsArr[i].FacesArr[j].shaderIndex = dataNum[m].newnum;
+                    else
+                        SceneObjectsArr[i].FacesArr[j].shaderIndex = dataNum[ShadersArr[m].TextureArg0].newnum;
                 }
             }
-            // Must run after faces are remapped, because the remap above reads ShadersArr through
+            // Must run after faces are remapped, because the remap above reads the old ShadersArr with
             // dataNum. Clearing here leaves any slots past the new count zeroed.
             Array.Clear(ShadersArr, 0, ShadersArr.Length);
             for (i = 0; i < ShaderCountNew; i++)

@@ -10,7 +10,8 @@ namespace GMB编辑工具.Tests
         public void 载入GMB_合并重复贴图_生成描述文件()
         {
             string dir = 模型.新目录(), gmb = Path.Combine(dir, "map.gmb");
-            模型.写GMB(gmb, new[] { "wall.tga", "floor.tga", "wall.tga" }, new[] { 0, 1, 2 },
+            // 材质 0 用贴图 1, 材质 1 用贴图 0: 材质号与贴图号不同
+            模型.写GMB(gmb, new[] { "wall.tga", "floor.tga", "wall.tga" }, new[] { 1, 0, 2 },
                 物体.盒子("box", 0, 400),
                 物体.盒子("stone", 50, 150, 10, 20, 30, 40, 2),
                 物体.盒子("grass", 200, 210, 1));
@@ -23,8 +24,10 @@ namespace GMB编辑工具.Tests
                 Assert.Equal(2, w.控件<System.Windows.Forms.CheckedListBox>("checkedlistBoxTextures").Items.Count);
                 Assert.Contains("场景模数:3", w.输出);
                 Assert.Contains("Position: 100.000000 15.000000 35.000000", 模型.描述块(Path.Combine(dir, "map.des"), "stone"));
-                // 重复贴图的材质 2 合并到材质 0
-                Assert.Equal("f 0 0 1 3 0.000 0.000 1.000", File.ReadAllLines(w.只写GMC()).Select(l => l.Trim()).SkipWhile(l => l != "Object stone").First(l => l.StartsWith("f ")));
+                // 每个面换成它原来贴图的新材质: 重复贴图的材质 2 与材质 1 合并到材质 0
+                string[] gmc = File.ReadAllLines(w.只写GMC()).Select(l => l.Trim()).ToArray();
+                Assert.Equal(new[] { "f 1 0 1 3", "f 0 0 1 3", "f 0 0 1 3" }, new[] { "box", "stone", "grass" }
+                    .Select(o => gmc.SkipWhile(l => l != "Object " + o).First(l => l.StartsWith("f ")).Substring(0, 9)));
             }
         }
 

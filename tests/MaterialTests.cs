@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,6 +47,29 @@ namespace GMB编辑工具.Tests
                 string gmc = w.只写GMC();
                 Assert.Equal(新值, 模型.材质块(gmc, 4));
                 Assert.Equal(原值, 模型.材质块(gmc, 2));
+            }
+        }
+
+        [Fact]
+        public void 贴图比材质多_选贴图_双击贴图()
+        {
+            string gmb = Path.Combine(模型.新目录(), "map.gmb");
+            模型.写GMB(gmb, new[] { "a.tga", "b.tga", "c.tga" }, new[] { 0, 1 }, 物体.盒子("one", 0, 10, 1));
+            using (var w = new 窗口())
+            {
+                w.勾选("CBFilter", false);
+                w.载入(gmb);
+                var shaders = w.控件<CheckedListBox>("checkedlistBoxShader");
+                var textures = w.控件<CheckedListBox>("checkedlistBoxTextures");
+                Action 双击 = () => typeof(Form1).GetMethod("checkedlistBoxTextures_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(w.F, new object[] { textures, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
+                textures.SelectedIndex = 2;
+                textures.SelectedIndex = -1;
+                双击();
+                textures.SelectedIndex = 1;
+                双击();
+                Assert.Equal(1, shaders.SelectedIndex);
+                Assert.Equal(new[] { 1 }, shaders.CheckedIndices.Cast<int>());
             }
         }
 
