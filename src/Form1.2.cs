@@ -21,7 +21,7 @@ namespace GMB编辑工具
         /// </summary>
         public bool ReadConfig(String pathI)
         {
-            TextReader reader = new StreamReader(new FileStream(pathI, FileMode.Open));
+            TextReader reader = new StreamReader(new FileStream(pathI, FileMode.Open, FileAccess.Read));
             if(reader == null)
             {
                 reader.Close();
@@ -590,7 +590,7 @@ namespace GMB编辑工具
         /// </summary>
         public bool IsGmcMod(string pathtemp)
         {
-            TextReader reader1 = new StreamReader(new FileStream(pathtemp, FileMode.Open));
+            TextReader reader1 = new StreamReader(new FileStream(pathtemp, FileMode.Open, FileAccess.Read));
             string str = string.Empty;//字符串初始化
             string[] newstr;//处理后的字符串容器
             int n = 0;

@@ -49,7 +49,7 @@ namespace GMB编辑工具
             /// </summary>
             public bool ReadGMCData(string pathA)
             {
-                TextReader textReader = new StreamReader(new FileStream(pathA, FileMode.Open));
+                TextReader textReader = new StreamReader(new FileStream(pathA, FileMode.Open, FileAccess.Read));
                 string tempStr = $"";
                 // Skips everything up to the first line whose first space-separated word is
                 // "Textures", such as the '#' header lines WriteGMC emits.

@@ -351,7 +351,7 @@ namespace GMB编辑工具
 				{
 					return false;
 				}
-				TextReader textReader = new StreamReader(new FileStream(pathE, FileMode.Open));
+				TextReader textReader = new StreamReader(new FileStream(pathE, FileMode.Open, FileAccess.Read));
 				if (textReader == null)
 				{
 					textReader.Close();
@@ -479,7 +479,8 @@ namespace GMB编辑工具
 					{
 						text = textReader.ReadLine();
 						// Inside the Custom block every space is removed first. A line such as
-						// model = "abc" becomes model="abc", one token that is split on '=' below.
+						// model = "abc" becomes model="abc", one token that is split on '=' below;
+						// the value itself is then taken from the line, keeping its inner spaces.
 						array = text.Trim().Replace(" ", "").Replace("  ", " ").Replace("  ", " ")
 							.Replace("  ", " ")
 							.Replace("  ", " ")
@@ -509,6 +510,7 @@ namespace GMB编辑工具
 						// A line longer than four characters without '=' would make array2[1]
 						// throw. Unknown keys are ignored, and their values are not kept.
 						string[] array2 = array[0].Split('=');
+						array2[1] = text.Substring(text.IndexOf('=') + 1).Trim();
 						switch (array2[0])
 						{
 						case "model":

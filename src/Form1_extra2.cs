@@ -756,6 +756,7 @@ namespace GMB编辑工具
                     // alpha 0. c4 stays 0 afterwards, but every later branch sets its own alpha.
                     if (string.Compare(str2, TBBaoweiName.Text.ToUpper()) == 0)
                     {
+                        c1 = c2 = c3 = 0;//前面的物体可能留下了白色或 ENS 颜色
                         c4 = 0;
 
                         for (k = 0; k < SceneObjectsArr[i].VerticesNum; k++)
