@@ -960,7 +960,7 @@ namespace GMB编辑工具
             }
             if (-1 == checkNum)
             {
-                checkedlistBoxShader.SetItemChecked(checkedlistBoxShader.SelectedIndex, false);
+                checkedlistBoxShader.SetItemChecked(shaderNum, false);
             }
             else
             {
