@@ -21,8 +21,8 @@ namespace GMB编辑工具
 		//全局变量定义
 		//******************************
 		
-		private GMB编辑工具.Form1.METEORMODEL MeteorMod = new GMB编辑工具.Form1.METEORMODEL();
-		private GMB编辑工具.Form1.METEORDES MeteorDes = new GMB编辑工具.Form1.METEORDES();
+		private METEORMODEL MeteorMod = new METEORMODEL();
+		private METEORDES MeteorDes = new METEORDES();
 
 		//私有变量
 		private string str="";
@@ -38,36 +38,36 @@ namespace GMB编辑工具
 		public static int FacesCount;
 
 		//COB 转换为TXT
-		GMB编辑工具.Form1.COB2TXT openCOB = new GMB编辑工具.Form1.COB2TXT();
+		COB2TXT openCOB = new COB2TXT();
 
 		//材质队列 地图加载的
-		private static GMB编辑工具.Form1.ShaderInfo[] ShadersArr;
+		private static ShaderInfo[] ShadersArr;
 
 		//最终需要输出GMB材质队列
-		private static GMB编辑工具.Form1.ShaderInfo[] ShadersArrNew;
+		private static ShaderInfo[] ShadersArrNew;
 
 		//DES 队列 （场景模型）实际
-		private static GMB编辑工具.Form1.DesInfo[] DesSceneObjectsArr;
+		private static DesInfo[] DesSceneObjectsArr;
 		//DES 队列 （背包体） 实际
-		private static GMB编辑工具.Form1.DesInfo[] DesDummeyObjectsArr;
+		private static DesInfo[] DesDummeyObjectsArr;
 		//坐标队列 地图加载的
-		private static GMB编辑工具.Form1.VerticeAxiePosition[] AxiePosArr;
+		private static VerticeAxiePosition[] AxiePosArr;
 
-		private static GMB编辑工具.Form1.DataNumber[] dataNum;
+		private static DataNumber[] dataNum;
 		//场景模型队列 地图加载的
-		private static GMB编辑工具.Form1.SenceObject[] SceneObjectsArr;
+		private static SenceObject[] SceneObjectsArr;
 
 		//场景模型队列 地图原始模型
-		private static GMB编辑工具.Form1.SenceObject[] SceneObjectsArrOLD;
+		private static SenceObject[] SceneObjectsArrOLD;
 
 		//cobface 队列 实际使用的
-		private static GMB编辑工具.Form1.cobFace[] cobfaceArr;
+		private static cobFace[] cobfaceArr;
 
 		//cobbox 三维矩阵 实际使用的
-		private static GMB编辑工具.Form1.BoxCob[,,] boxcob;
+		private static BoxCob[,,] boxcob;
 
 		//实际使用CobFaceToBox
-		private static GMB编辑工具.Form1.cobFaceToBox[] cobfacetobox;
+		private static cobFaceToBox[] cobfacetobox;
 
 		private bool doneFile;
 
@@ -206,9 +206,8 @@ namespace GMB编辑工具
 					break;
 			}
 			//材质模式 0 = OneSide 单面  1 = TwoSide 双面
-			int ss = (int)ShadersArr[curFaceShaderID].TwoSideArg0;
 			// Values other than 0 or 1 leave the button image and TwoSideFlag unchanged.
-			switch (ss)
+			switch (ShadersArr[curFaceShaderID].TwoSideArg0)
 			{
 				case 0:
 					BtnTwoSide.BackgroundImage = global::GMB编辑工具.Properties.Resources.switch1;
@@ -224,11 +223,10 @@ namespace GMB编辑工具
 			
 
 			//选上对应的 通道图配合 值
-			string strConcat,strBlend;
+			string strBlend;
 			// The three blend arguments are joined with single spaces, e.g. "ENABLE sa 1". The key
 			// must match a case label exactly, otherwise comboBox3 keeps its previous selection.
-			strConcat = ShadersArr[curFaceShaderID].BlendArg0+" "+ShadersArr[curFaceShaderID].BlendArg1+" "+ShadersArr[curFaceShaderID].BlendArg2;
-			strBlend = strConcat;
+			strBlend = ShadersArr[curFaceShaderID].BlendArg0+" "+ShadersArr[curFaceShaderID].BlendArg1+" "+ShadersArr[curFaceShaderID].BlendArg2;
 			// Each label's index must equal the combo item position and the case number in
 			// TextEditReadData, so the mapping reads back the same string.
 			switch (strBlend)
@@ -286,7 +284,7 @@ namespace GMB编辑工具
 			textBoxOpaque.Text = ShadersArr[curFaceShaderID].OpaqueArg0 .ToString("F3");
 			
 			//使用滚动条显示
-			float opaque = (float)ShadersArr[curFaceShaderID].OpaqueArg0 * trackBarOpaque.Maximum;
+			float opaque = ShadersArr[curFaceShaderID].OpaqueArg0 * trackBarOpaque.Maximum;
 			// Scales opacity in 0..1 onto the track bar, e.g. 0.5 with Maximum 100 gives 50. The
 			// cast truncates. TrackBar.Value throws ArgumentOutOfRangeException when the result
 			// falls outside its range.
@@ -298,20 +296,17 @@ namespace GMB编辑工具
 		public void TextureDdsToTga()
 		{
 			string extension = "";
-			int tmpNum;
-			string TexturesNames3;
+			int nameLength;
 			for (int i = 0; i < TexturesCount; i++)
 			{
-				tmpNum = TexturesNames[i].Length;
+				nameLength = TexturesNames[i].Length;
 				// Compares the last three characters case-insensitively and always writes "TGA" in
 				// upper case, e.g. "rock.dds" becomes "rock.TGA". Names shorter than three
 				// characters throw ArgumentOutOfRangeException.
-				extension = TexturesNames[i].Substring((tmpNum - 3), 3).ToUpper();
+				extension = TexturesNames[i].Substring((nameLength - 3), 3).ToUpper();
 				if (string.Compare(extension, "DDS") == 0)
 				{
-					TexturesNames3 = TexturesNames[i].Substring(0,(tmpNum - 3));
-					TexturesNames3 += "TGA";
-					TexturesNames[i] = TexturesNames3;
+					TexturesNames[i] = TexturesNames[i].Substring(0,(nameLength - 3)) + "TGA";
 				}
 			}
 			
@@ -320,7 +315,6 @@ namespace GMB编辑工具
 		//文本编辑输出对应数据 计算
 		public int TextEditReadData(int curFaceShaderID)
 		{
-			bool flag=true;
 			// Materials without a texture (TextureArg0 below 0) are left unchanged and return -1.
 			// A successful update returns 1.
 			if(ShadersArr[curFaceShaderID].TextureArg0<0)
@@ -342,9 +336,8 @@ namespace GMB编辑工具
 					break;
 			}
 			//材质模式 0 = OneSide 单面  1 = TwoSide 双面
-			bool tempFlag=TwoSideFlag;
-			if(tempFlag ==false)ShadersArr[curFaceShaderID].TwoSideArg0 = (int)0;
-			else if(tempFlag == flag)ShadersArr[curFaceShaderID].TwoSideArg0 = (int)1;
+			if(TwoSideFlag ==false)ShadersArr[curFaceShaderID].TwoSideArg0 = 0;
+			else ShadersArr[curFaceShaderID].TwoSideArg0 = 1;
 
 			// Mirrors the string table in TextEditSetData. Any other index, including -1 when
 			// nothing is selected, writes ENABLE sa 1.
@@ -434,7 +427,7 @@ namespace GMB编辑工具
 
 			// The inverse of the scaling in TextEditSetData, e.g. 50/100 gives 0.5. A round trip
 			// loses precision, e.g. 0.333 becomes 33 and then 0.33.
-			ShadersArr[curFaceShaderID].OpaqueArg0 = (float)trackBarOpaque.Value / (float)trackBarOpaque.Maximum;
+			ShadersArr[curFaceShaderID].OpaqueArg0 = (float)trackBarOpaque.Value / trackBarOpaque.Maximum;
 			
 			return 1;
 		}
@@ -454,7 +447,7 @@ namespace GMB编辑工具
 			ShadersArr[curFaceShaderID].BlendArg0 = "ENABLE";
 			ShadersArr[curFaceShaderID].BlendArg1="sa";
 			ShadersArr[curFaceShaderID].BlendArg2="1";
-			ShadersArr[curFaceShaderID].OpaqueArg0 = (float)1 ;
+			ShadersArr[curFaceShaderID].OpaqueArg0 = 1f;
 			return 1;
 		}
 		//设置浮云
@@ -469,7 +462,7 @@ namespace GMB编辑工具
 			ShadersArr[curFaceShaderID].BlendArg0 = "ENABLE";
 			ShadersArr[curFaceShaderID].BlendArg1="sa";
 			ShadersArr[curFaceShaderID].BlendArg2="1-sa";
-			ShadersArr[curFaceShaderID].OpaqueArg0 = (float)1;
+			ShadersArr[curFaceShaderID].OpaqueArg0 = 1f;
 			return 1;
 		}
 		//设置阴影效果
@@ -484,7 +477,7 @@ namespace GMB编辑工具
 			ShadersArr[curFaceShaderID].BlendArg0 = "ENABLE";
 			ShadersArr[curFaceShaderID].BlendArg1="0";
 			ShadersArr[curFaceShaderID].BlendArg2="1-s";
-			ShadersArr[curFaceShaderID].OpaqueArg0 = (float)1;
+			ShadersArr[curFaceShaderID].OpaqueArg0 = 1f;
 			return 1;
 		}
 
@@ -495,8 +488,8 @@ namespace GMB编辑工具
 		//返回值 包围盒Number
 		public int FindSafeVessel()
 		{
-			GMB编辑工具.Form1.V min;
-			GMB编辑工具.Form1.V max;
+			V min;
+			V max;
 			//定义包围盒在模型数组列表中的位置
 			int boundingIndex =-1;
 			
@@ -568,9 +561,8 @@ namespace GMB编辑工具
 						now.zlen = max.z -min.z;
 						now.index = j;
 						//放入一个可用元素 使QueueIndex向前推进一个位置  赋予当前的currentindex对应的值
-						int msg = QueueIndex++;
-						now.curindex =msg;
-						boundingIndex =msg;
+						now.curindex = QueueIndex++;
+						boundingIndex = now.curindex;
 					
 						now.name = SceneObjectsArr[j].name;
 						//将可用的包围盒放入列表里面
@@ -586,31 +578,31 @@ namespace GMB编辑工具
 			
 			// Starts at zero. Every kept box has PowData of at least 3, so any kept box replaces
 			// it, and -1 remains only when the list is empty.
-			float defaultnum =0f;
-			int defaultnum4 =-1;
+			float maxPowData =0f;
+			int maxIndex =-1;
 			//比较内存中包围盒队列元素的最大值
 			for(int i =0;i < QueueSafeVessel.Count;i++)
 			{
-				if(QueueSafeVessel[i].PowData>defaultnum)
+				if(QueueSafeVessel[i].PowData>maxPowData)
 				{
-					defaultnum = QueueSafeVessel[i].PowData;
-					defaultnum4 = i;
+					maxPowData = QueueSafeVessel[i].PowData;
+					maxIndex = i;
 				}
 			}
-			//根据defaultnum4数值判断
-			if (defaultnum4 < 0)return -1;
+			//根据maxIndex数值判断
+			if (maxIndex < 0)return -1;
 			
-			baoweihe.name=QueueSafeVessel[defaultnum4].name;
-			baoweihe.Number=QueueSafeVessel[defaultnum4].index;
-			baoweihe.beginx=QueueSafeVessel[defaultnum4].beginx;
-			baoweihe.beginy=QueueSafeVessel[defaultnum4].beginy;
-			baoweihe.beginz=QueueSafeVessel[defaultnum4].beginz;
-			baoweihe.endx=QueueSafeVessel[defaultnum4].endx;
-			baoweihe.endy=QueueSafeVessel[defaultnum4].endy;
-			baoweihe.endz=QueueSafeVessel[defaultnum4].endz;
-			baoweihe.xlen=QueueSafeVessel[defaultnum4].xlen;
-			baoweihe.ylen=QueueSafeVessel[defaultnum4].ylen;
-			baoweihe.zlen=QueueSafeVessel[defaultnum4].zlen;
+			baoweihe.name=QueueSafeVessel[maxIndex].name;
+			baoweihe.Number=QueueSafeVessel[maxIndex].index;
+			baoweihe.beginx=QueueSafeVessel[maxIndex].beginx;
+			baoweihe.beginy=QueueSafeVessel[maxIndex].beginy;
+			baoweihe.beginz=QueueSafeVessel[maxIndex].beginz;
+			baoweihe.endx=QueueSafeVessel[maxIndex].endx;
+			baoweihe.endy=QueueSafeVessel[maxIndex].endy;
+			baoweihe.endz=QueueSafeVessel[maxIndex].endz;
+			baoweihe.xlen=QueueSafeVessel[maxIndex].xlen;
+			baoweihe.ylen=QueueSafeVessel[maxIndex].ylen;
+			baoweihe.zlen=QueueSafeVessel[maxIndex].zlen;
 			// Number of CutSize cells covering each side, rounded down plus one, e.g. a length of
 			// 250 with CutSize 100 gives 3. An exact 200 also gives 3.
 			baoweihe.xnum = (int)(baoweihe.xlen /CutSize)+1;
@@ -622,7 +614,7 @@ namespace GMB编辑工具
 		}
 
 		//生成描述文件
-		public bool CreateDes(string pathG)
+		public bool CreateDes(string path)
 		{
 			float istartX,istartY,istartZ;
 			// With no qualifying box, both dummy objects are written at the origin.
@@ -645,7 +637,7 @@ namespace GMB编辑工具
 			// texture animation are read from AxiePosArr at the same index.
 			GetModelAxiePosition();
 			// StreamWriter creates the file or overwrites an existing one.
-			TextWriter des= new StreamWriter(pathG);
+			TextWriter des= new StreamWriter(path);
 			//DummeyObjectsCount改成了2
 			DummeyObjectsCount = 2;
 			des.WriteLine("# GModel Description File V1.0");
@@ -710,15 +702,15 @@ namespace GMB编辑工具
 		{
 			//生成纹理总序列
 			//数据可用的情况下使用
-			int summ2, net,nets;
-			string[] str44=null;
+			int textureIndex, shaderIndex;
+			string[] texData=null;
 
 			// Each listed number is a texture index (ReadConfig takes it from TexturesNames). It is
 			// matched against the texture of the shader of each object's first face; that shader
 			// gets the preset, and the texture's name is looked up in the section's names.
 			for(int i=0;i<BlendFogListNum.Count;i++)
 			{
-				summ2 = BlendFogListNum[i];
+				textureIndex = BlendFogListNum[i];
 				for(int j=0;j<SceneObjectsCount;j++)
 				{
 					//检查判断数据
@@ -727,13 +719,12 @@ namespace GMB编辑工具
 					// skipped. Only the first face's shader is checked.
 					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
-					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
-					if(summ2 ==ShadersArr[net].TextureArg0)
+					shaderIndex = SceneObjectsArr[j].FacesArr[0].shaderIndex;
+					if(textureIndex ==ShadersArr[shaderIndex].TextureArg0)
 					{
 						//总数索引确认 TexturesNames
-						SetShaderFog(net);
-						nets = BlendFogListNum[i];
-						string shortStr = TexturesNames[nets];
+						SetShaderFog(shaderIndex);
+						string shortStr = TexturesNames[textureIndex];
 						// Drops the last four characters as the extension, e.g. "fog.tga" becomes
 						// "fog". Names shorter than four characters throw
 						// ArgumentOutOfRangeException.
@@ -744,10 +735,10 @@ namespace GMB编辑工具
 							if(string.Compare(BlendFogListNames[k],shortStr)==0)
 							{
 								//取出对应索引
-								str44 = BlendFogListTexData[k].Trim().Split('^');
+								texData = BlendFogListTexData[k].Trim().Split('^');
 								DesSceneObjectsArr[j].TexSwitch=1;
-								DesSceneObjectsArr[j].TexX = float.Parse(str44[0], CultureInfo.InvariantCulture);
-								DesSceneObjectsArr[j].TexY = float.Parse(str44[1], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexX = float.Parse(texData[0], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexY = float.Parse(texData[1], CultureInfo.InvariantCulture);
 							}
 						}
 					}
@@ -756,20 +747,19 @@ namespace GMB编辑工具
 
 			for(int i=0;i<BlendFloorListNum.Count;i++)
 			{
-				summ2 = BlendFloorListNum[i];
+				textureIndex = BlendFloorListNum[i];
 				for(int j=0;j<SceneObjectsCount;j++)
 				{
 					//检查判断数据
 					if(SceneObjectsArr[j].FacesNum<1)continue;
 					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
-					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
-					if(summ2 ==ShadersArr[net].TextureArg0)
+					shaderIndex = SceneObjectsArr[j].FacesArr[0].shaderIndex;
+					if(textureIndex ==ShadersArr[shaderIndex].TextureArg0)
 					{
 						//总数索引确认 TexturesNames
-						SetShaderFloor(net);
-						nets = BlendFloorListNum[i];
-						string shortStr = TexturesNames[nets];
+						SetShaderFloor(shaderIndex);
+						string shortStr = TexturesNames[textureIndex];
 						shortStr = shortStr.Substring(0,shortStr.Length-4);
 						for(int k=0;k<BlendFloorListNames.Count;k++)
 						{
@@ -777,10 +767,10 @@ namespace GMB编辑工具
 							if(string.Compare(BlendFloorListNames[k],shortStr)==0)
 							{
 								//取出对应索引
-								str44 = BlendFloorListTexData[k].Trim().Split('^');
+								texData = BlendFloorListTexData[k].Trim().Split('^');
 								DesSceneObjectsArr[j].TexSwitch=1;
-								DesSceneObjectsArr[j].TexX = float.Parse(str44[0], CultureInfo.InvariantCulture);
-								DesSceneObjectsArr[j].TexY = float.Parse(str44[1], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexX = float.Parse(texData[0], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexY = float.Parse(texData[1], CultureInfo.InvariantCulture);
 							}
 						}
 					}
@@ -790,20 +780,19 @@ namespace GMB编辑工具
 			//数据匹配并设置对应的描述文件
 			for(int i=0;i<BlendShadowListNum.Count;i++)
 			{
-				summ2 = BlendShadowListNum[i];
+				textureIndex = BlendShadowListNum[i];
 				for(int j=0;j<SceneObjectsCount;j++)
 				{
 					//检查判断数据
 					if(SceneObjectsArr[j].FacesNum<1)continue;
 					if(SceneObjectsArr[j].FacesArr[0].shaderIndex<0)continue;
 					//确认是否查询到对应的材质号
-					net = SceneObjectsArr[j].FacesArr[0].shaderIndex;
-					if(summ2 ==ShadersArr[net].TextureArg0)
+					shaderIndex = SceneObjectsArr[j].FacesArr[0].shaderIndex;
+					if(textureIndex ==ShadersArr[shaderIndex].TextureArg0)
 					{
 						//总数索引确认 TexturesNames
-						SetShaderShadow(net);
-						nets = BlendShadowListNum[i];
-						string shortStr = TexturesNames[nets];
+						SetShaderShadow(shaderIndex);
+						string shortStr = TexturesNames[textureIndex];
 						shortStr = shortStr.Substring(0,shortStr.Length-4);
 						for(int k=0;k<BlendShadowListNames.Count;k++)
 						{
@@ -811,10 +800,10 @@ namespace GMB编辑工具
 							if(string.Compare(BlendShadowListNames[k],shortStr)==0)
 							{
 								//取出对应索引
-								str44 = BlendShadowListTexData[k].Trim().Split('^');
+								texData = BlendShadowListTexData[k].Trim().Split('^');
 								DesSceneObjectsArr[j].TexSwitch=1;
-								DesSceneObjectsArr[j].TexX = float.Parse(str44[0], CultureInfo.InvariantCulture);
-								DesSceneObjectsArr[j].TexY = float.Parse(str44[1], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexX = float.Parse(texData[0], CultureInfo.InvariantCulture);
+								DesSceneObjectsArr[j].TexY = float.Parse(texData[1], CultureInfo.InvariantCulture);
 							}
 						}
 					}
@@ -855,9 +844,9 @@ namespace GMB编辑工具
 		
 		
 		//创建txt配置文件
-		public bool CreateConfig(string pathH)
+		public bool CreateConfig(string path)
 		{
-			TextWriter cgfile= new StreamWriter(pathH);
+			TextWriter cgfile= new StreamWriter(path);
 			
 			// Every generated profile starts with ConfigStr as its first line.
 			cgfile.WriteLine(ConfigStr);
