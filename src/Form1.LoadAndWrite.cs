@@ -19,9 +19,9 @@ namespace GMB编辑工具
         /// appear in this exact order, because each search loop only moves forward. Names are
         /// matched case-insensitively by upper-casing both sides.
         /// </summary>
-        public bool ReadConfig(String pathI)
+        public bool ReadConfig(String path)
         {
-            TextReader reader = new StreamReader(new FileStream(pathI, FileMode.Open, FileAccess.Read));
+            TextReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read));
             if(reader == null)
             {
                 reader.Close();
@@ -211,13 +211,13 @@ namespace GMB编辑工具
                 // even if it is not listed by name.
                 if(9 <= newstr.Length)
                 {
-                    String str1 = SceneObjectsArr[i].name.ToUpper();
-                    String str2 = newstr[8].ToUpper();
+                    String name = SceneObjectsArr[i].name.ToUpper();
+                    String prefix = newstr[8].ToUpper();
 
                     // This is a prefix test: "TREE" matches "TREE_01" but not "TR". The length
                     // check keeps Substring from throwing when the object name is shorter than the
                     // prefix.
-                    if (str1.Length >= str2.Length && string.Compare(str1.Substring(0, str2.Length), str2) == 0)
+                    if (name.Length >= prefix.Length && string.Compare(name.Substring(0, prefix.Length), prefix) == 0)
                     {
                         DesSceneObjectsArr[i].CustomFlag = true;
                         DesSceneObjectsArr[i].animation = newstr[2];
@@ -252,13 +252,13 @@ namespace GMB编辑工具
             } while (newstr[0] != "###1");
             for (int i = 0; i < SceneObjectsCount; i++)//名字与属性结合,修改数值
             {
-                String str1 = SceneObjectsArr[i].name.ToUpper();
+                String name = SceneObjectsArr[i].name.ToUpper();
                 for (int j = 0; j < namelistTemp.Count; j++)
                 {
-                    String str2 = namelistTemp[j].ToUpper();
+                    String prefix = namelistTemp[j].ToUpper();
                     // Each object index is added once for every listed prefix it matches. An
                     // object that matches two prefixes appears twice in RealCobListNum.
-                    if (str1.Length >= str2.Length && string.Compare(str1.Substring(0, str2.Length), str2) == 0)
+                    if (name.Length >= prefix.Length && string.Compare(name.Substring(0, prefix.Length), prefix) == 0)
                     {
                         RealCobListNum.Add(i);//在场景满列表中的下标移动到这里
                     }
@@ -287,13 +287,13 @@ namespace GMB编辑工具
             }
             for (int i = 0; i < TexturesCount; ++i)//名字与属性结合,修改数值
             {
-                String str1 = TexturesNames[i].ToUpper();
+                String name = TexturesNames[i].ToUpper();
                 for (int j = 0; j < BlendFogListNames.Count; j++)
                 {
-                    String str2 = BlendFogListNames[j].ToUpper();
+                    String prefix = BlendFogListNames[j].ToUpper();
                     // These entries hold texture indices, not scene-object indices. A texture is
                     // listed once for each fog name that is a prefix of its name.
-                    if (str1.Length >= str2.Length && string.Compare(str1.Substring(0, str2.Length), str2) == 0)
+                    if (name.Length >= prefix.Length && string.Compare(name.Substring(0, prefix.Length), prefix) == 0)
                     {
                         BlendFogListNum.Add(i);//灯光列表的下标
                     }
@@ -315,11 +315,11 @@ namespace GMB编辑工具
             }
             for (int i = 0; i < TexturesCount; ++i)//名字与属性结合,修改数值
             {
-                String str1 = TexturesNames[i].ToUpper();
+                String name = TexturesNames[i].ToUpper();
                 for (int j = 0; j < BlendFloorListNames.Count; j++)
                 {
-                    String str2 = BlendFloorListNames[j].ToUpper();
-                    if (str1.Length >= str2.Length && string.Compare(str1.Substring(0, str2.Length), str2) == 0)
+                    String prefix = BlendFloorListNames[j].ToUpper();
+                    if (name.Length >= prefix.Length && string.Compare(name.Substring(0, prefix.Length), prefix) == 0)
                     {
                         BlendFloorListNum.Add(i);
                     }
@@ -341,11 +341,11 @@ namespace GMB编辑工具
             }
             for (int i = 0; i < TexturesCount; ++i)//名字与属性结合,修改数值
             {
-                String str1 = TexturesNames[i].ToUpper();
+                String name = TexturesNames[i].ToUpper();
                 for (int j = 0; j < BlendShadowListNames.Count; j++)
                 {
-                    String str2 = BlendShadowListNames[j].ToUpper();
-                    if (str1.Length >= str2.Length && string.Compare(str1.Substring(0, str2.Length), str2) == 0)
+                    String prefix = BlendShadowListNames[j].ToUpper();
+                    if (name.Length >= prefix.Length && string.Compare(name.Substring(0, prefix.Length), prefix) == 0)
                     {
                         BlendShadowListNum.Add(i);
                     }
@@ -377,9 +377,9 @@ namespace GMB编辑工具
         /// snow parameters. It is called only when no .pst file sits beside the model, so an
         /// existing script is never overwritten here.
         /// </summary>
-        public bool WritePST(String pathL)
+        public bool WritePST(String path)
         {
-            TextWriter writer = new StreamWriter(pathL);
+            TextWriter writer = new StreamWriter(path);
             String timeStr;
             timeStr = DateTime.Now.ToString();
             writer.WriteLine("# PST File");
@@ -511,8 +511,8 @@ namespace GMB编辑工具
             int n, k, num;
             if (VerticesCount >= 1000)
             {
-                n = (int)VerticesCount / 1000;
-                num = (int)VerticesCount % 1000;
+                n = VerticesCount / 1000;
+                num = VerticesCount % 1000;
                 // Inserts one thousands separator, for example 12345 becomes "12,345". Only one
                 // separator is ever added, so 1234567 shows as "1234,567".
                 vertexStr = n.ToString() + ',' + num.ToString("000");
@@ -523,8 +523,8 @@ namespace GMB编辑工具
             }
             if (FacesCount >= 1000)
             {
-                k = (int)FacesCount / 1000;
-                num = (int)FacesCount % 1000;
+                k = FacesCount / 1000;
+                num = FacesCount % 1000;
                 faceStr = k.ToString() + ',' + num.ToString("000");
             }
             else
@@ -540,7 +540,7 @@ namespace GMB编辑工具
 
             
             
-            checkedlistBoxShader.SelectedValue = (object)(0);
+            checkedlistBoxShader.SelectedValue = 0;
             checkedlistBoxShader.SelectedIndex = 0;
             BtnChangeData.Enabled = true;
             BtnWriteFile.Enabled = true;
@@ -565,12 +565,12 @@ namespace GMB编辑工具
         /// gmbHead1, the "GMDL" of the "GMDL V1.00" header that WriteGMB writes. A file shorter
         /// than four bytes makes ReadInt32 throw.
         /// </summary>
-        public bool IsGmbMod(string pathtemp)
+        public bool IsGmbMod(string path)
         {
             int pos = 0;
             //接收头
             int gmbHead1 = 0x4C444D47;
-            FileStream fs = new FileStream(pathtemp, FileMode.Open, FileAccess.Read);
+            FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(fs);            
             br.BaseStream.Position = pos;//最好是用long型，读取文件大的时
             int head1 = br.ReadInt32();           
@@ -588,13 +588,13 @@ namespace GMB编辑工具
         /// <summary>
         /// Returns true when a line whose first space-separated word is "Textures" is found.
         /// </summary>
-        public bool IsGmcMod(string pathtemp)
+        public bool IsGmcMod(string path)
         {
-            TextReader reader1 = new StreamReader(new FileStream(pathtemp, FileMode.Open, FileAccess.Read));
+            TextReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read));
             string str = string.Empty;//字符串初始化
             string[] newstr;//处理后的字符串容器
             int n = 0;
-            while((str = reader1.ReadLine()) != null)
+            while((str = reader.ReadLine()) != null)
             {
                 newstr = str.Split(' ');
                 if(10 < n)//如果是配置文件的头 则返回空 反馈给主函数不需要修改的消息
@@ -603,11 +603,11 @@ namespace GMB编辑工具
                 }
                 if(newstr[0] == "Textures")//判断单词，文件类型是GMC是
                 {
-                    reader1.Close();
+                    reader.Close();
                     return true;//文件类型是GMC
                 }
             }
-            reader1.Close();
+            reader.Close();
             return false;
         }
 
@@ -680,8 +680,7 @@ namespace GMB编辑工具
                 }
             }
 
-            int n = CBCutSize.SelectedIndex;
-            switch (n)
+            switch (CBCutSize.SelectedIndex)
             {
                 case 0:
                     CutSizeNum = 100;
@@ -695,7 +694,7 @@ namespace GMB编辑工具
 
             // float.Parse throws on non-numeric text. The result is clamped between CutSizeNum and
             // 100000. For example, "2" with index 1 gives 203.2, and "0" gives CutSizeNum.
-            CutSize = (float)((float.Parse(TBCut.Text)) * CutSizeNum);
+            CutSize = float.Parse(TBCut.Text) * CutSizeNum;
             CutSize = (CutSize < CutSizeNum) ? CutSizeNum : CutSize;
             CutSize = (CutSize > 100000) ? 100000 : CutSize;
 
@@ -719,8 +718,7 @@ namespace GMB编辑工具
                 }
                 // A bounding-box failure is only reported here; building the collision data still
                 // continues.
-                int i1 = FindSafeVessel();
-                if (-1 == i1)
+                if (-1 == FindSafeVessel())
                 {
                     TextBoxRead3.Text = TextBoxRead3.Text + "包围盒获取失败！";
                     
@@ -952,13 +950,13 @@ namespace GMB编辑工具
         /// </summary>
         private void checkedlistBoxTextures_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int checkNum = checkedlistBoxTextures.SelectedIndex;
+            int textureIndex = checkedlistBoxTextures.SelectedIndex;
             int shaderNum = checkedlistBoxShader.SelectedIndex;//贴图号不是材质号, 用选中的材质
             if (-1 == shaderNum)
             {
                 return;
             }
-            if (-1 == checkNum)
+            if (-1 == textureIndex)
             {
                 checkedlistBoxShader.SetItemChecked(shaderNum, false);
             }
