@@ -25,25 +25,25 @@ namespace GMB编辑工具
             }
             int j = 0;
 
-            bool those;
+            bool isSolid;
             // CLB must hold at least SceneObjectsCount items, in the same order as
             // SceneObjectsArr, because item i decides whether object i's faces are solid.
             for (int i = 0; i < SceneObjectsCount; i++)
             {
-                those = this.CLB.GetItemChecked(i);
+                isSolid = this.CLB.GetItemChecked(i);
 
                 // With CBInvert ticked, the unchecked objects become the solid ones and the
                 // checked ones are skipped.
                 if (this.CBInvert.Checked)
                 {
-                    those = !those;
+                    isSolid = !isSolid;
                 }
                 for (int k = 0; k < SceneObjectsArr[i].FacesNum; k++)
                 {
                     // Face numbers are 1-based and run across objects in load order. The writers
                     // subtract 1, so the files hold 0-based face indices.
                     cobfaceArr[j].Number = j + 1;
-                    cobfaceArr[j].isreal = those;
+                    cobfaceArr[j].isreal = isSolid;
 
                     //赋值cobfaceArr的初始数据
                     cobfaceArr[j].point1x = SceneObjectsArr[i].VerticesArr[SceneObjectsArr[i].FacesArr[k].v1].x;
@@ -120,7 +120,7 @@ namespace GMB编辑工具
             // The name is matched case-insensitively by upper-casing both sides. The first object
             // with that name is used.
             baoweiheName = TBBaoweiName.Text.ToUpper();
-            string nameOne = "";
+            string objectName = "";
             // The min and max start at 0 rather than at the first vertex, so the box always
             // contains the origin. A box whose vertices are all at positive x still gets beginx 0.
             float xmin = 0.0f;
@@ -132,8 +132,8 @@ namespace GMB编辑工具
             float zmax = 0.0f;
             for (int i = 0; i < SceneObjectsCount; i++)
             {
-                nameOne = SceneObjectsArr[i].name.ToUpper();
-                if (string.Compare(nameOne, baoweiheName) == 0)
+                objectName = SceneObjectsArr[i].name.ToUpper();
+                if (string.Compare(objectName, baoweiheName) == 0)
                 {
                     baoweihe.Number = i;
                     for (int j = 0; j < SceneObjectsArr[i].VerticesNum; j++)
@@ -441,18 +441,16 @@ namespace GMB编辑工具
         {
             // At least one object must be checked in CLB, otherwise nothing is marked and false is
             // returned before any cell is touched.
-            bool judge = false; // 没有面被选择执行该cob改写
+            bool anyChecked = false; // 没有面被选择执行该cob改写
             for (int scene = 0; scene < SceneObjectsCount; scene++)
             {
-                bool isrealScene = false; // 按照物件多选项判定
-                isrealScene = CLB.GetItemChecked(scene);
-                if (isrealScene)
+                if (CLB.GetItemChecked(scene)) // 按照物件多选项判定
                 {
-                    judge = true;
+                    anyChecked = true;
                     break;
                 }// 选后可执行
             }
-            if (!judge)
+            if (!anyChecked)
             {
                 return false;
             }
