@@ -17,24 +17,22 @@ namespace GMB编辑工具
 
         private void BtnLoadCob_Click(object sender, EventArgs e)
         {
-            OpenFileDialog readCOB = new OpenFileDialog();
+            OpenFileDialog openCobDialog = new OpenFileDialog();
             //初始化SaveFileDialog类的新实例
-            SaveFileDialog readCOT = new SaveFileDialog();
-            readCOB.Filter = "COB文件(*.COB)|*.COB";
-            readCOT.Filter = "cot文件(*.cot)|*.cot";
-            DialogResult DBTemp = readCOB.ShowDialog();
-            if (DBTemp != DialogResult.OK)
+            SaveFileDialog saveCotDialog = new SaveFileDialog();
+            openCobDialog.Filter = "COB文件(*.COB)|*.COB";
+            saveCotDialog.Filter = "cot文件(*.cot)|*.cot";
+            if (openCobDialog.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
-            DialogResult DBTemp1 = readCOT.ShowDialog();
-            if (DBTemp1 != DialogResult.OK)
+            if (saveCotDialog.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
-            string fileGMB = readCOB.FileName;
-            string fileCOT = readCOT.FileName;
-            openCOB.readCOB(fileGMB);
+            string fileCOB = openCobDialog.FileName;
+            string fileCOT = saveCotDialog.FileName;
+            openCOB.readCOB(fileCOB);
             if (openCOB.writeCOBTxt(fileCOT))
             {
                 this.TextBoxRead3.Text = "\r\n\r\n\r\n" + " 1.cob文件解读成功!";
@@ -51,22 +49,22 @@ namespace GMB编辑工具
         public  bool TexturesFlush()
         {
             int i, j;
-            int temp = 0;
+            int duplicate = 0;
             // Assumes at least one texture; with an empty list, indexing [0] throws before any
             // dedup happens.
             TexturesNamesNew.Add(TexturesNames[0]);
             for (i = 1; i < TexturesCount; i++)
             {
-                temp = 0;
+                duplicate = 0;
                 for (j = 0; j < i; j++)
                 {
                     if (string.Compare(TexturesNames[i], TexturesNames[j]) == 0)
                     {
-                        temp = 1;
+                        duplicate = 1;
                         break;
                     }
                 }
-                if (temp == 0)
+                if (duplicate == 0)
                 {
                     TexturesNamesNew.Add(TexturesNames[i]);
                 }
@@ -149,8 +147,7 @@ namespace GMB编辑工具
 
         private void CBConfig_CheckedChanged(object sender, EventArgs e)
         {
-            CheckState cs = this.CBConfig.CheckState;
-            if (cs == CheckState.Checked)
+            if (this.CBConfig.CheckState == CheckState.Checked)
             {
                 CBAutoSet.ForeColor = Color.Teal;
                 CBConfig.Checked = true;
@@ -171,8 +168,7 @@ namespace GMB编辑工具
                 {
                     // Swaps the last three characters of the path for "cfg", so a.GMB becomes
                     // a.cfg beside the map.
-                    string fileCon = fileNameGMB.Substring(0, fileNameGMB.Length - 3) + "cfg";
-                    fileConfig = fileCon;
+                    fileConfig = fileNameGMB.Substring(0, fileNameGMB.Length - 3) + "cfg";
                 }
 
             // The config is created when absent, and it is recreated from scratch when it fails to
@@ -209,7 +205,7 @@ namespace GMB编辑工具
             // Gives the slider position as a fraction of its maximum, so 50 of 100 shows 0.5; a
             // maximum of zero yields NaN or infinity rather than an exception, because this is
             // float division.
-            var value = (float)this.trackBarOpaque.Value / (float)this.trackBarOpaque.Maximum;
+            var value = (float)this.trackBarOpaque.Value / this.trackBarOpaque.Maximum;
             textBoxOpaque.Text = value.ToString();
         }
 
