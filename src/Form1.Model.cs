@@ -47,10 +47,10 @@ namespace GMB编辑工具
             /// Reads the text model section by section in a fixed line order; any missing line or
             /// field makes ReadLine return null or int.Parse throw, with no recovery.
             /// </summary>
-            public bool ReadGMCData(string pathA)
+            public bool ReadGMCData(string path)
             {
-                TextReader textReader = new StreamReader(new FileStream(pathA, FileMode.Open, FileAccess.Read));
-                string tempStr = $"";
+                TextReader textReader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read));
+                string tempStr = "";
                 // Skips everything up to the first line whose first space-separated word is
                 // "Textures", such as the '#' header lines WriteGMC emits.
                 while (true)
@@ -157,9 +157,9 @@ namespace GMB编辑工具
             /// Reads the binary model: the "GMDL V1.00" header is skipped by length only and never
             /// checked, so any file is accepted and read as if it had one.
             /// </summary>
-            public bool ReadGMBData(string pathB)
+            public bool ReadGMBData(string path)
             {
-                StreamReader Binfile = new StreamReader(pathB);
+                StreamReader Binfile = new StreamReader(path);
                 BinaryReader binaryReaders = new BinaryReader(Binfile.BaseStream);
                 binaryReaders.ReadBytes("GMDL V1.00".Length);
 
@@ -213,11 +213,9 @@ namespace GMB编辑工具
                     string nowStr = System.Text.Encoding.ASCII.GetString(binaryReaders.ReadBytes(nameLen));
 
                     SceneObjectsArr[i].name = nowStr;
-                    int vl = binaryReaders.ReadInt32();
-                    int fl = binaryReaders.ReadInt32();
-                    SceneObjectsArr[i].VerticesNum = vl;
-                    SceneObjectsArr[i].FacesNum = fl;
-                    SceneObjectsArrOLD[i].FacesNum = fl;
+                    SceneObjectsArr[i].VerticesNum = binaryReaders.ReadInt32();
+                    SceneObjectsArr[i].FacesNum = binaryReaders.ReadInt32();
+                    SceneObjectsArrOLD[i].FacesNum = SceneObjectsArr[i].FacesNum;
                     SceneObjectsArr[i].VerticesArr = new Vertice[SceneObjectsArr[i].VerticesNum];
                     SceneObjectsArr[i].FacesArr = new Face[SceneObjectsArr[i].FacesNum];
                     SceneObjectsArrOLD[i].FacesArr = new Face[SceneObjectsArr[i].FacesNum];
@@ -259,25 +257,21 @@ namespace GMB编辑工具
             /// Writes the same layout ReadGMCData expects, with floats at three decimals, so a text
             /// round trip rounds vertex, normal, UV and opacity values.
             /// </summary>
-            public bool WriteGMC(string pathC)
+            public bool WriteGMC(string path)
             {
-                string str = "";                                           //缓存文本
+                string timeStr = "";                                           //缓存文本
                 string nowStr = ""; int i, j;
-                System.DateTime currentTime = new System.DateTime();
                 //时间戳获取
-                currentTime = System.DateTime.Now; int h = currentTime.Hour;
-                currentTime = System.DateTime.Now; int m = currentTime.Minute;
-                currentTime = System.DateTime.Now; int s = currentTime.Second;//一格格的获取 时分秒
-                str = System.DateTime.Now.ToString();//字符串
+                timeStr = System.DateTime.Now.ToString();//字符串
                 for (i = 0; i < TexturesCount; i++)
                 {
                     TexturesNames[i] = TexturesNames[i];
                 }
-                StreamWriter sw = new StreamWriter(pathC); if (sw == null) { return false; }//GMC - M Game Model Converted
+                StreamWriter sw = new StreamWriter(path); if (sw == null) { return false; }//GMC - M Game Model Converted
                 sw.WriteLine("# GMC File");
                 sw.WriteLine("# The function is realized by Lin Qiao");
                 sw.WriteLine("# First compile time: 2021/2/20");
-                sw.WriteLine("# Last modification time of file: " + str);
+                sw.WriteLine("# Last modification time of file: " + timeStr);
                 sw.WriteLine("Textures " + TexturesCount);
                 sw.WriteLine("{");
                 for (i = 0; i < TexturesCount; i++)
@@ -327,11 +321,11 @@ namespace GMB编辑工具
                 sw.Close();
                 return true;
             }
-            public bool WriteGMB(string pathD)
+            public bool WriteGMB(string path)
             {
                 // Opening the file truncates any existing file at this path before any data is
                 // written.
-                StreamWriter Binfiles = new StreamWriter(pathD);
+                StreamWriter Binfiles = new StreamWriter(path);
                 BinaryWriter binaryWriters = new BinaryWriter(Binfiles.BaseStream);
 
                 if (binaryWriters == null) { return false; }
