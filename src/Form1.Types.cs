@@ -328,17 +328,17 @@ namespace GMB编辑工具
 			/// Returns false only when the file cannot be opened. A file that ends before a marker
 			/// it waits for makes ReadLine return null, and Trim then throws.
 			/// </summary>
-			public bool ReadDES(string pathE)
+			public bool ReadDES(string path)
 			{
-				bool flag = true;
+				bool locked = true;
 				FileStream fileStream = null;
 				try
 				{
 					// This is a probe open with FileShare.None. It fails when the path is missing
-					// or another process holds the file, and then flag stays true. The stream is
+					// or another process holds the file, and then locked stays true. The stream is
 					// closed at once so the real open below can take the file.
-					fileStream = new FileStream(pathE, FileMode.Open, FileAccess.Read, FileShare.None);
-					flag = false;
+					fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
+					locked = false;
 				}
 				catch
 				{
@@ -347,11 +347,11 @@ namespace GMB编辑工具
 				{
 					fileStream?.Close();
 				}
-				if (flag)
+				if (locked)
 				{
 					return false;
 				}
-				TextReader textReader = new StreamReader(new FileStream(pathE, FileMode.Open, FileAccess.Read));
+				TextReader textReader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read));
 				if (textReader == null)
 				{
 					textReader.Close();
@@ -570,12 +570,12 @@ namespace GMB编辑工具
 				// The last DummeyObjectsCount entries read are taken as the dummy objects, in file
 				// order.
 				int i = SceneObjectsCount;
-				int num2 = 0;
+				int dummyIndex = 0;
 				while (i < SceneObjectsCount + DummeyObjectsCount)
 				{
-					DesDummeyObjectsArr[num2] = DesSceneObjectsArr[i];
+					DesDummeyObjectsArr[dummyIndex] = DesSceneObjectsArr[i];
 					i++;
-					num2++;
+					dummyIndex++;
 				}
 				textReader.Close();
 				return true;
@@ -585,14 +585,14 @@ namespace GMB编辑工具
 			/// Rewrites an existing file in place. The same probe as in ReadDES returns false when
 			/// the file is missing or locked, so this never creates a new file.
 			/// </summary>
-			public bool WriteDES(string pathF)
+			public bool WriteDES(string path)
 			{
-				bool flag = true;
+				bool locked = true;
 				FileStream fileStream = null;
 				try
 				{
-					fileStream = new FileStream(pathF, FileMode.Open, FileAccess.Read, FileShare.None);
-					flag = false;
+					fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
+					locked = false;
 				}
 				catch
 				{
@@ -601,37 +601,35 @@ namespace GMB编辑工具
 				{
 					fileStream?.Close();
 				}
-				if (flag)
+				if (locked)
 				{
 					return false;
 				}
-				bool flag2 = false;
-				TextWriter textWriter = new StreamWriter(pathF);
+				bool writeStoredDummies = false;
+				TextWriter textWriter = new StreamWriter(path);
 				// With fewer than two dummy objects, the stored dummies are not written. The count
 				// becomes 2 and two default dummies are generated in the else branch. This also
 				// changes DummeyObjectsCount on the instance.
 				if (DummeyObjectsCount > 1)
 				{
-					flag2 = true;
+					writeStoredDummies = true;
 				}
 				else
 				{
 					DummeyObjectsCount = 2;
-					flag2 = false;
+					writeStoredDummies = false;
 				}
 				textWriter.WriteLine("# GModel Description File V1.0");
 				textWriter.WriteLine("# The function is realized by Lin Haoran");
 				textWriter.WriteLine("# The information comes from the Hill Walker");
 				textWriter.WriteLine("# First compile time: 2021/2/20");
-				TextWriter textWriter2 = textWriter;
 				// The timestamp uses the current culture's DateTime format, so this header line
 				// differs between machines.
-				textWriter2.WriteLine("# Last modified time: " + DateTime.Now);
+				textWriter.WriteLine("# Last modified time: " + DateTime.Now);
 				textWriter.WriteLine("");
-				TextWriter textWriter3 = textWriter;
 				// This header must match the number of Object blocks written after it, because
 				// ReadDES sizes its arrays from it.
-				textWriter3.WriteLine("SceneObjects " + SceneObjectsCount + " DummeyObjects " + DummeyObjectsCount);
+				textWriter.WriteLine("SceneObjects " + SceneObjectsCount + " DummeyObjects " + DummeyObjectsCount);
 				for (int i = 0; i < SceneObjectsCount; i++)
 				{
 					textWriter.WriteLine("Object " + DesSceneObjectsArr[i].modname);
@@ -639,12 +637,7 @@ namespace GMB编辑工具
 					// F6 uses the current culture. ReadDES parses with float.Parse, also
 					// culture-dependent, so both must run under the same decimal separator.
 					textWriter.WriteLine("\tPosition: " + string.Format("{0:F6} {1:F6} {2:F6}", DesSceneObjectsArr[i].PosX, DesSceneObjectsArr[i].PosY, DesSceneObjectsArr[i].PosZ));
-					TextWriter textWriter4 = textWriter;
-					float quaX = DesSceneObjectsArr[i].QuaX;
-					float quaY = DesSceneObjectsArr[i].QuaY;
-					float quaZ = DesSceneObjectsArr[i].QuaZ;
-					float quaBase = DesSceneObjectsArr[i].QuaBase;
-					textWriter4.WriteLine("\tQuaternion: " + string.Format("{0:F6} {1:F6} {2:F6} {3:F6}", quaX, quaY, quaZ, quaBase));
+					textWriter.WriteLine("\tQuaternion: " + string.Format("{0:F6} {1:F6} {2:F6} {3:F6}", DesSceneObjectsArr[i].QuaX, DesSceneObjectsArr[i].QuaY, DesSceneObjectsArr[i].QuaZ, DesSceneObjectsArr[i].QuaBase));
 					textWriter.WriteLine("\tTextureAnimation: " + string.Format("{0:F6} {1:F6} {2:F6}", DesSceneObjectsArr[i].TexSwitch, DesSceneObjectsArr[i].TexX, DesSceneObjectsArr[i].TexY));
 					textWriter.WriteLine("\tCustom:");
 					textWriter.WriteLine("\t{");
@@ -695,19 +688,14 @@ namespace GMB编辑工具
 					textWriter.WriteLine("\t}");
 					textWriter.WriteLine("}");
 				}
-				if (flag2)
+				if (writeStoredDummies)
 				{
 					for (int j = 0; j < DummeyObjectsCount; j++)
 					{
 						textWriter.WriteLine("Object " + DesDummeyObjectsArr[j].modname);
 						textWriter.WriteLine("{");
 						textWriter.WriteLine("\tPosition: " + string.Format("{0:F6} {1:F6} {2:F6}", DesDummeyObjectsArr[j].PosX, DesDummeyObjectsArr[j].PosY, DesDummeyObjectsArr[j].PosZ));
-						TextWriter textWriter5 = textWriter;
-						float quaX2 = DesDummeyObjectsArr[j].QuaX;
-						float quaY2 = DesDummeyObjectsArr[j].QuaY;
-						float quaZ2 = DesDummeyObjectsArr[j].QuaZ;
-						float quaBase2 = DesDummeyObjectsArr[j].QuaBase;
-						textWriter5.WriteLine("\tQuaternion: " + string.Format("{0:F6} {1:F6} {2:F6} {3:F6}", quaX2, quaY2, quaZ2, quaBase2));
+						textWriter.WriteLine("\tQuaternion: " + string.Format("{0:F6} {1:F6} {2:F6} {3:F6}", DesDummeyObjectsArr[j].QuaX, DesDummeyObjectsArr[j].QuaY, DesDummeyObjectsArr[j].QuaZ, DesDummeyObjectsArr[j].QuaBase));
 						textWriter.WriteLine("\tTextureAnimation: " + string.Format("{0:F6} {1:F6} {2:F6}", DesDummeyObjectsArr[j].TexSwitch, DesDummeyObjectsArr[j].TexX, DesDummeyObjectsArr[j].TexY));
 						textWriter.WriteLine("\tCustom:");
 						textWriter.WriteLine("\t{");
@@ -758,14 +746,14 @@ namespace GMB编辑工具
 				{
 					// The default dummies are centred on the bounding box in X and Y. For example,
 					// beginx 0 with xlen 200 gives x = 100.
-					float num = baoweihe.beginx + baoweihe.xlen / 2f;
-					float num2 = baoweihe.beginy + baoweihe.ylen / 2f;
+					float centerX = baoweihe.beginx + baoweihe.xlen / 2f;
+					float centerY = baoweihe.beginy + baoweihe.ylen / 2f;
 					// The dummies are placed 100 below endz. D_BBox01 sits 3 lower still than
 					// D_user01. For example, endz 500 gives 400 for D_user01 and 397 for D_BBox01.
-					float num3 = baoweihe.endz - 100f;
+					float userZ = baoweihe.endz - 100f;
 					textWriter.WriteLine("Object D_BBox01");
 					textWriter.WriteLine("{");
-					textWriter.WriteLine("\tPosition: " + string.Format("{0:F6} {1:F6} {2:F6}", num, num2, num3 - 3f));
+					textWriter.WriteLine("\tPosition: " + string.Format("{0:F6} {1:F6} {2:F6}", centerX, centerY, userZ - 3f));
 					textWriter.WriteLine("\tQuaternion: -1.000000 0.000000 0.000000 0.000000");
 					textWriter.WriteLine("\tTextureAnimation: 0.000000 0.000000 0.000000");
 					textWriter.WriteLine("\tCustom:");
@@ -775,7 +763,7 @@ namespace GMB编辑工具
 					textWriter.WriteLine("}");
 					textWriter.WriteLine("Object D_user01");
 					textWriter.WriteLine("{");
-					textWriter.WriteLine("\tPosition: " + string.Format("{0:F6} {1:F6} {2:F6}", num, num2, num3));
+					textWriter.WriteLine("\tPosition: " + string.Format("{0:F6} {1:F6} {2:F6}", centerX, centerY, userZ));
 					textWriter.WriteLine("\tQuaternion: -1.000000 0.000000 0.000000 0.000000");
 					textWriter.WriteLine("\tTextureAnimation: 0.000000 0.000000 0.000000");
 					textWriter.WriteLine("\tCustom:");
@@ -823,11 +811,9 @@ namespace GMB编辑工具
 			/// </summary>
 			public void readCOB(string path)
 			{
-				StreamReader streamReader = new StreamReader(path);
-				stream = streamReader;
-				BinaryReader binaryReader = new BinaryReader(streamReader.BaseStream);
-				reader = binaryReader;
-				binaryReader.ReadBytes(10);
+				stream = new StreamReader(path);
+				reader = new BinaryReader(stream.BaseStream);
+				reader.ReadBytes(10);
 				baoweihe.xnum = reader.ReadInt32();
 				baoweihe.ynum = reader.ReadInt32();
 				baoweihe.znum = reader.ReadInt32();
@@ -873,8 +859,7 @@ namespace GMB编辑工具
 									// NumberArr shorter than AllNumber.
 									if (reader.BaseStream.Position < reader.BaseStream.Length)
 									{
-										int value = reader.ReadInt32();
-										boxcob[i, j, k].NumberArr.Add(value);
+										boxcob[i, j, k].NumberArr.Add(reader.ReadInt32());
 									}
 								}
 							}
@@ -891,50 +876,48 @@ namespace GMB编辑工具
 			/// </summary>
 			public void readCOB2(string path)
 			{
-				StreamReader streamReader = new StreamReader(path);
-				stream = streamReader;
-				BinaryReader binaryReader = new BinaryReader(streamReader.BaseStream);
-				reader = binaryReader;
-				binaryReader.ReadBytes(10);
-				int num = 0;
+				stream = new StreamReader(path);
+				reader = new BinaryReader(stream.BaseStream);
+				reader.ReadBytes(10);
+				int headIndex = 0;
 				if (0 < headArry.Length)
 				{
 					do
 					{
-						headArry[num] = reader.ReadInt32();
-						num++;
+						headArry[headIndex] = reader.ReadInt32();
+						headIndex++;
 					}
-					while (num < headArry.Length);
+					while (headIndex < headArry.Length);
 				}
-				int num2 = 0;
+				int posIndex = 0;
 				if (0 < pos.Length)
 				{
 					do
 					{
-						pos[num2] = reader.ReadSingle();
-						num2++;
+						pos[posIndex] = reader.ReadSingle();
+						posIndex++;
 					}
-					while (num2 < pos.Length);
+					while (posIndex < pos.Length);
 				}
 				if (reader.BaseStream.Position < reader.BaseStream.Length)
 				{
 					do
 					{
-						int num3 = reader.ReadInt32();
+						int faceCount = reader.ReadInt32();
 						// A negative count makes the array allocation throw. A count of zero adds
 						// an empty record, so content stays aligned with the cell order.
-						int[] array = new int[num3];
-						int num4 = 0;
-						if (0 < num3)
+						int[] faces = new int[faceCount];
+						int faceIndex = 0;
+						if (0 < faceCount)
 						{
 							do
 							{
-								array[num4] = reader.ReadInt32();
-								num4++;
+								faces[faceIndex] = reader.ReadInt32();
+								faceIndex++;
 							}
-							while (num4 < num3);
+							while (faceIndex < faceCount);
 						}
-						content.Add(array);
+						content.Add(faces);
 					}
 					while (reader.BaseStream.Position < reader.BaseStream.Length);
 				}
@@ -960,32 +943,28 @@ namespace GMB编辑工具
 				textWriter.WriteLine();
 				// The step line prints the xlen, ylen and zlen steps read from the file.
 				textWriter.Write("3.切割步距 " + baoweihe.xlen + " <float*3>:");
-				TextWriter textWriter2 = textWriter;
-				textWriter2.WriteLine(baoweihe.xlen + " " + baoweihe.ylen + " " + baoweihe.zlen);
+				textWriter.WriteLine(baoweihe.xlen + " " + baoweihe.ylen + " " + baoweihe.zlen);
 				textWriter.Write("4.包围盒起点坐标(XYZ): ");
-				TextWriter textWriter3 = textWriter;
-				textWriter3.WriteLine(baoweihe.beginx + " " + baoweihe.beginy + " " + baoweihe.beginz);
+				textWriter.WriteLine(baoweihe.beginx + " " + baoweihe.beginy + " " + baoweihe.beginz);
 				textWriter.Write("5.包围盒终点坐标(XYZ): ");
-				TextWriter textWriter4 = textWriter;
-				textWriter4.WriteLine(baoweihe.endx + " " + baoweihe.endy + " " + baoweihe.endz);
+				textWriter.WriteLine(baoweihe.endx + " " + baoweihe.endy + " " + baoweihe.endz);
 				textWriter.WriteLine("6.主体列表:〖总面数〗 (实体编号......):");
 				for (int i = 0; i < baoweihe.znum; i++)
 				{
 					for (int j = 0; j < baoweihe.ynum; j++)
 					{
-						int num2 = 0;
-						while (num2 < baoweihe.xnum)
+						int x = 0;
+						while (x < baoweihe.xnum)
 						{
-							TextWriter textWriter5 = textWriter;
 							// Each line is labelled z.y.x, then the hex face count, then the face
 							// numbers in brackets.
-							textWriter5.Write(i + "." + j + "." + num2 + "->〖" + boxcob[i, j, num2].AllNumber.ToString("X") + "〗 〔 ");
-							for (int k = 0; k < boxcob[i, j, num2].AllNumber; k++)
+							textWriter.Write(i + "." + j + "." + x + "->〖" + boxcob[i, j, x].AllNumber.ToString("X") + "〗 〔 ");
+							for (int k = 0; k < boxcob[i, j, x].AllNumber; k++)
 							{
-								textWriter.Write(boxcob[i, j, num2].NumberArr[k].ToString("X") + " ");
+								textWriter.Write(boxcob[i, j, x].NumberArr[k].ToString("X") + " ");
 							}
 							textWriter.WriteLine("〕");
-							num2++;
+							x++;
 						}
 					}
 				}
@@ -1003,77 +982,77 @@ namespace GMB编辑工具
 				writer = new StreamWriter(outpath);
 				writer.Write("1.文件头: COL V1.0 <byte*10>");
 				writer.WriteLine();
-				int num = 0;
+				int headIndex = 0;
 				writer.Write("2.包围盒XYZ分割数和乘积<int*4>: X Y Z X*Y*Z\r\n\t");
 				if (0 < headArry.Length)
 				{
 					do
 					{
-						writer.Write(headArry[num]);
+						writer.Write(headArry[headIndex]);
 						writer.Write(" ");
-						num++;
+						headIndex++;
 					}
-					while (num < headArry.Length);
+					while (headIndex < headArry.Length);
 				}
 				writer.WriteLine();
-				int num2 = 0;
+				int posIndex = 0;
 				if (0 < pos.Length)
 				{
 					writer.Write("3.包围盒步距<float*3>(XYZ):\r\n\t");
 					do
 					{
-						writer.Write(pos[num2]);
+						writer.Write(pos[posIndex]);
 						writer.Write(" ");
-						num2++;
+						posIndex++;
 					}
-					while (num2 < 3);
+					while (posIndex < 3);
 					writer.Write("\r\n4.包围盒左下角顶点<float*3>(XYZ):\r\n\t");
 					do
 					{
-						writer.Write(pos[num2]);
+						writer.Write(pos[posIndex]);
 						writer.Write(" ");
-						num2++;
+						posIndex++;
 					}
-					while (num2 < 6);
+					while (posIndex < 6);
 					writer.Write("\r\n5.包围盒右上角顶点(XYZ):\r\n\t");
 					do
 					{
-						writer.Write(pos[num2]);
+						writer.Write(pos[posIndex]);
 						writer.Write(" ");
-						num2++;
+						posIndex++;
 					}
-					while (num2 < pos.Length);
+					while (posIndex < pos.Length);
 				}
 				writer.WriteLine();
-				int num3 = 0;
+				int cell = 0;
 				if (0 < content.Count)
 				{
 					do
 					{
 						// Record indexes and counts are written in hex, and the index is the
 						// cell's position in file order.
-						writer.Write(num3.ToString("X") + "->");
+						writer.Write(cell.ToString("X") + "->");
 						writer.Write("(");
-						writer.Write(content[num3].Length.ToString("X"));
+						writer.Write(content[cell].Length.ToString("X"));
 						writer.Write(" ");
-						int num4 = 0;
-						if (0 < content[num3].Length)
+						int faceIndex = 0;
+						if (0 < content[cell].Length)
 						{
 							do
 							{
 								// Face numbers are written one higher than stored and in hex. For
 								// example, stored 0 prints as 1 and stored 15 prints as "10".
-								writer.Write((content[num3][num4] + 1).ToString("X"));
+								writer.Write((content[cell][faceIndex] + 1).ToString("X"));
 								writer.Write(" ");
-								num4++;
+								faceIndex++;
 							}
-							while (num4 < content[num3].Length);
+							while (faceIndex < content[cell].Length);
 						}
 						writer.Write(")");
 						writer.WriteLine();
-						num3++;
+						cell++;
 					}
-					while (num3 < content.Count);
+					while (cell < content.Count);
 				}
 				writer.Flush();
 				writer.Close();
