@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Threading;
-using GMB编辑工具;
 
 namespace GMB编辑工具
 {
@@ -35,12 +34,12 @@ namespace GMB编辑工具
                 float dify = cobfaceArr[i].beginy - baoweihe.beginy;
                 float difz = cobfaceArr[i].beginz - baoweihe.beginz;
 
-				NumX1 = (int)(difx / (float)CutSize);
-				NumY1 = (int)(dify / (float)CutSize);
-				NumZ1 = (int)(difz / (float)CutSize);
-				NumX2 = (int)((cobfaceArr[i].endx - baoweihe.beginx) / (float)CutSize);
-				NumY2 = (int)((cobfaceArr[i].endy - baoweihe.beginy) / (float)CutSize);
-				NumZ2 = (int)((cobfaceArr[i].endz - baoweihe.beginz) / (float)CutSize);
+				NumX1 = (int)(difx / CutSize);
+				NumY1 = (int)(dify / CutSize);
+				NumZ1 = (int)(difz / CutSize);
+				NumX2 = (int)((cobfaceArr[i].endx - baoweihe.beginx) / CutSize);
+				NumY2 = (int)((cobfaceArr[i].endy - baoweihe.beginy) / CutSize);
+				NumZ2 = (int)((cobfaceArr[i].endz - baoweihe.beginz) / CutSize);
 				
 				if(NumX1<0) NumX1=0;
 				if(NumY1<0) NumY1=0;
@@ -53,11 +52,11 @@ namespace GMB编辑工具
 				if(NumY2>baoweihe.ynum) NumY2=baoweihe.ynum;
 				if(NumZ2>baoweihe.znum) NumZ2=baoweihe.znum;
 				
-				for(int k=(int)NumZ1;k<NumZ2+1;k++)
+				for(int k=NumZ1;k<NumZ2+1;k++)
 				{
-					for(int l=(int)NumY1;l<NumY2+1;l++)
+					for(int l=NumY1;l<NumY2+1;l++)
 					{
-						for(int m=(int)NumX1;m<NumX2+1;m++)
+						for(int m=NumX1;m<NumX2+1;m++)
 						{
 							// Faces that are not real are still walked but never filed.
 							if( cobfaceArr[i].isreal )
@@ -138,9 +137,7 @@ namespace GMB编辑工具
 			
 			for(int i=0; i<CLB.Items.Count; i++)
 			{
-				CheckState s = CLB.GetItemCheckState(i);
-				
-				if(s == CheckState.Checked)
+				if(CLB.GetItemCheckState(i) == CheckState.Checked)
 				{
 					// Overwrites every vertex of each checked object with the same RGBA. CLB item
 					// i is assumed to map to SceneObjectsArr[i].
@@ -217,13 +214,13 @@ namespace GMB编辑工具
 			FaceToBox();
 			intersectBox();
 			
-			string GMBname;
+			string COBFileName;
 			// This swaps the last three characters of the loaded name, so it assumes a
 			// three-letter extension: "map.gmb" becomes "map.cob".
-			GMBname = fileNameGMB.Substring(0, fileNameGMB.Length-3);		//GMB,COT,COB 文件名
-			GMBname += "cob";
+			COBFileName = fileNameGMB.Substring(0, fileNameGMB.Length-3);		//GMB,COT,COB 文件名
+			COBFileName += "cob";
 			
-			if(!writeCOBByte(GMBname))
+			if(!writeCOBByte(COBFileName))
 			{
 				MessageBox.Show("写cob失败!!", "提示");
 				
@@ -238,25 +235,25 @@ namespace GMB编辑工具
 		
 		void TBIndex_TextChanged(object sender, EventArgs e)
 		{
-			string TName = TBIndex.Text.Trim().ToUpper();
-			string TName2 = "";
+			string prefix = TBIndex.Text.Trim().ToUpper();
+			string namePrefix = "";
 			// With an empty filter the length is 0, so every name matches but nothing is checked.
 			// Unmatched items are unchecked only while CBIndex is on, which lets repeated filters
 			// add to the selection. Names shorter than the filter are always unchecked.
-			int REAL_INDEX_NUM = TName.Length;
+			int prefixLength = prefix.Length;
 			
 			for(int i=0;i<SceneObjectsCount;i++)
 			{
-				if(SceneObjectsArr[i].name.Length < REAL_INDEX_NUM)
+				if(SceneObjectsArr[i].name.Length < prefixLength)
 				{
 					CLB.SetItemChecked(i, false);
 					continue;
 				}
-				else TName2 = SceneObjectsArr[i].name.Trim().Substring(0, REAL_INDEX_NUM).ToUpper();
+				else namePrefix = SceneObjectsArr[i].name.Trim().Substring(0, prefixLength).ToUpper();
 				
-				if(string.Compare(TName2, TName) == 0)
+				if(string.Compare(namePrefix, prefix) == 0)
 				{
-					if(REAL_INDEX_NUM >= 1) CLB.SetItemChecked(i, true);
+					if(prefixLength >= 1) CLB.SetItemChecked(i, true);
 				}
 				else
 				{
@@ -352,22 +349,9 @@ namespace GMB编辑工具
 		{
 			int count = 0;
 			
-			//实体索引的数目 (下面未使用)
-			int RealCobNum = RealCobListNum.Count;
-			
-			// These are the same list objects, not copies.
-			List<int> BlendFogListNum2 = BlendFogListNum;
-			List<int> BlendFloorListNum2 = BlendFloorListNum;
-			
 			// Returns false, doing nothing, when no custom names are configured. The fog and floor
 			// shader lists are then not applied either.
 			if(RealCobListName.Count < 1) return false;
-
-			string[] RealCobListName2 = new string[RealCobListName.Count];
-			for(count=0;count<RealCobListName.Count;count++)
-			{
-				RealCobListName2[count] = RealCobListName[count];
-			}
 
 			
 			string IndexCompare;		
@@ -375,13 +359,12 @@ namespace GMB编辑工具
 			string name;				
 			
 			int count2 = 0;
-			List<int> Number = null;
 			
 			for(count=0;count<SceneObjectsCount;count++)
 			{
-				for(count2=0;count2<RealCobListName2.Length;count2++)
+				for(count2=0;count2<RealCobListName.Count;count2++)
 				{
-					IndexCompare = RealCobListName2[count2].Trim().ToUpper();
+					IndexCompare = RealCobListName[count2].Trim().ToUpper();
 					length = IndexCompare.Length;
 					
 					if( SceneObjectsArr[count].name.Length < length ) continue;
@@ -394,21 +377,21 @@ namespace GMB编辑工具
 				}
 			}
 			
-			for(count=0;count<BlendFogListNum2.Count;count++)
+			for(count=0;count<BlendFogListNum.Count;count++)
 			{
 				//列表里是贴图号: 设置用这张贴图的材质
 				for(count2=0;count2<ShaderCount;count2++)
 				{
-					if(ShadersArr[count2].TextureArg0 == BlendFogListNum2[count]) SetShaderFog(count2);
+					if(ShadersArr[count2].TextureArg0 == BlendFogListNum[count]) SetShaderFog(count2);
 				}
 			}
 			
-			for(count=0;count<BlendFloorListNum2.Count;count++)
+			for(count=0;count<BlendFloorListNum.Count;count++)
 			{
 				//列表里是贴图号: 设置用这张贴图的材质
 				for(count2=0;count2<ShaderCount;count2++)
 				{
-					if(ShadersArr[count2].TextureArg0 == BlendFloorListNum2[count]) SetShaderFloor(count2);
+					if(ShadersArr[count2].TextureArg0 == BlendFloorListNum[count]) SetShaderFloor(count2);
 				}
 			}
 			
@@ -590,17 +573,13 @@ namespace GMB编辑工具
 		
 		void BtnTwoSide_MouseLeave(object sender, EventArgs e)
 		{
-			bool h = true;
-			
-			bool flag = TwoSideFlag;
-
-			if(flag == false)
+			if(TwoSideFlag == false)
 			{
 				BtnTwoSide.BackgroundImage = Properties.Resources.switch1;
 
 			}
 
-			if(flag == h)
+			if(TwoSideFlag)
 			{
 				BtnTwoSide.BackgroundImage = Properties.Resources.switch3;
 
@@ -610,17 +589,13 @@ namespace GMB编辑工具
 		
 		void BtnTwoSide_MouseMove(object sender, MouseEventArgs e)
 		{
-			bool h = true;
-			
-			bool flag = TwoSideFlag;
-
-			if(flag == false)
+			if(TwoSideFlag == false)
 			{
 				BtnTwoSide.BackgroundImage = Properties.Resources.switch2;
 				
 			}
 
-			if(flag == h)
+			if(TwoSideFlag)
 			{
 				BtnTwoSide.BackgroundImage = Properties.Resources.switch3;
 				
@@ -631,7 +606,7 @@ namespace GMB编辑工具
 		void BtnTwoSide_Click(object sender, EventArgs e)
 		{
 			//开关切换
-            TwoSideFlag = TwoSideFlag ? false : true;
+            TwoSideFlag = !TwoSideFlag;
 		}
 			
 		
@@ -733,8 +708,7 @@ namespace GMB编辑工具
 
             // These prefixes are compared after ToUpper, so matching ignores case. A match sets
             // white with alpha 0, and later ENS rules can overwrite it.
-            string[] flag = new string[] { "wallair", "glass", "ensop", "hyaline", "empty" };
-            string pname = fileNameGMB.Substring(0, fileNameGMB.Length - 3) + "cfg";
+            string[] transparentPrefixes = new string[] { "wallair", "glass", "ensop", "hyaline", "empty" };
 
             int count;
             string str2 = "ENS";
@@ -768,12 +742,12 @@ namespace GMB编辑工具
                         }
                     }
                     //指定贴图的部分自动设置; (特例加载)
-                    for (count = 0; count < flag.Length; count++)
+                    for (count = 0; count < transparentPrefixes.Length; count++)
                     {
-                        if (SceneObjectsArr[i].name.Length >= flag[count].Length)
+                        if (SceneObjectsArr[i].name.Length >= transparentPrefixes[count].Length)
                         {
-                            str2 = SceneObjectsArr[i].name.Substring(0, flag[count].Length).ToUpper();
-                            if (string.Compare(str2, flag[count].ToUpper()) == 0)
+                            str2 = SceneObjectsArr[i].name.Substring(0, transparentPrefixes[count].Length).ToUpper();
+                            if (string.Compare(str2, transparentPrefixes[count].ToUpper()) == 0)
                             {
                                 c1 = 255;
                                 c2 = 255;
@@ -892,7 +866,6 @@ namespace GMB编辑工具
 			// with max 0 and min 3, the first vertex is in phase 1 with c1 = 1, then c1 = 2, then
 			// TK hits 3, and the next vertex is G = 0 with R = B = 0. If min ≤ max+1, every vertex
 			// resets, and the phase advances each step.
-			int flag = 0;
 			int c1 = 0;
 			int c2 = 0;
 			int c3 = 0;
@@ -1105,7 +1078,7 @@ namespace GMB编辑工具
 			int length;
 			string name;
 			
-			string TName = textBox1.Text.Trim().ToUpper();
+			string searchName = textBox1.Text.Trim().ToUpper();
 			
 			for(tindex = 0; tindex<TexturesCount; tindex++)
 			{
@@ -1115,7 +1088,7 @@ namespace GMB编辑工具
 				// selects the texture.
 				name = TexturesNames[tindex].Trim().ToUpper().Substring(0, length-4);
 				
-				if(TName.Length == name.Length && string.Compare(name, TName) == 0)
+				if(searchName.Length == name.Length && string.Compare(name, searchName) == 0)
 				{
 					checkedlistBoxTextures.SelectedIndex = tindex;
 					break;
@@ -1142,8 +1115,7 @@ namespace GMB编辑工具
 		
 		void CBIndex_CheckedChanged(object sender, EventArgs e)
 		{
-			CheckState s1 = CBIndex.CheckState;
-			if(s1 == CheckState.Checked)
+			if(CBIndex.CheckState == CheckState.Checked)
 			{
 				CBIndex.ForeColor = Color.Red;
 			}
