@@ -98,8 +98,6 @@ namespace GMB编辑工具
                 {
                     if (string.Compare(TexturesNames[i], TexturesNamesNew[j]) == 0)
                     {
-                        // Both numbers are texture slots: the old slot and its place in the new list.
-                        dataNum[i].oldnum = i;
                         dataNum[i].newnum = j;
                         break;
                     }

@@ -359,7 +359,6 @@ namespace GMB编辑工具
                 str = reader.ReadLine();
                 newstr = str.Trim().Replace("  ", " ").Replace("  ", " ").Replace("  ", " ").Replace("  ", " ").Replace("  ", " ").Split(' ');
             } while (newstr[0] != "#End");
-            reader.Close();
             return true;
             }
             catch (NullReferenceException)

@@ -562,7 +562,6 @@ namespace GMB编辑工具
 						now.index = j;
 						//放入一个可用元素 使QueueIndex向前推进一个位置  赋予当前的currentindex对应的值
 						now.curindex = QueueIndex++;
-						boundingIndex = now.curindex;
 					
 						now.name = SceneObjectsArr[j].name;
 						//将可用的包围盒放入列表里面
